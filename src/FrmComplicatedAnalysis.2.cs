@@ -697,6 +697,7 @@ namespace PELVELIN
         //左外側
         private void chkMotorcycleLeft_CheckedChanged(object sender, EventArgs e)
         {
+            MotorcycleLeftType = chkMotorcycleLeft.Checked ? 1 : 2;
             if (chkMotorcycleLeft.Checked == true)
             {
                 nudW2Left.Enabled = true;
@@ -719,6 +720,7 @@ namespace PELVELIN
         //右外側
         private void chkMotorcycleRight_CheckedChanged(object sender, EventArgs e)
         {
+            MotorcycleRightType = chkMotorcycleRight.Checked ? 1 : 2;
             if (chkMotorcycleRight.Checked == true)
             {
                 nudW2Right.Enabled = true;

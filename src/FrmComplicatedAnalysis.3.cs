@@ -90,6 +90,7 @@ namespace PELVELIN
                     // MotorcycleLeftType is a plain int field, not a control, so no range check
                     // happens here.
                     MotorcycleLeftType = int.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenLeft/MotorcycleLeftType").InnerText);
+                    chkMotorcycleLeft.Checked = MotorcycleLeftType == 1;
                     nudNfastLeft.Value = decimal.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenLeft/NfastLeft").InnerText);
                     nudWidLeft.Value = decimal.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenLeft/WidLeft").InnerText);
                     nudW2Left.Value = decimal.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenLeft/W2Left").InnerText);
@@ -279,6 +280,7 @@ namespace PELVELIN
                     }
                     //讀取Right屬性參數
                     RightTurnOn = int.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenRight/RightTurnOn").InnerText);
+                    chkRightTurnOn.Checked = RightTurnOn == 1;
 
                     if (RightTurnOn == 2)
                     {
@@ -327,6 +329,7 @@ namespace PELVELIN
                     // those defaults even when RightTurnOn is 2.
                     nudAlenRight.Value = decimal.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenRight/AlenRight").InnerText);
                     MotorcycleRightType = int.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenRight/MotorcycleRightType").InnerText);
+                    chkMotorcycleRight.Checked = MotorcycleRightType == 1;
                     nudNfastRight.Value = decimal.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenRight/NfastRight").InnerText);
                     nudWidRight.Value = decimal.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenRight/WidRight").InnerText);
                     nudW2Right.Value = decimal.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenRight/W2Right").InnerText);

@@ -421,6 +421,7 @@ namespace PELVELIN
             // Turning the second direction on or off also resizes the panels. Each height is a
             // base pixel size scaled by intPercent. For example, at 125 the result box is 603 *
             // 125 / 100 = 753 when on and 450 * 125 / 100 = 562 when off, using integer division.
+            RightTurnOn = chkRightTurnOn.Checked ? 1 : 2;
             if (chkRightTurnOn.Checked)
             {
                 groupBox2.Enabled = true;
