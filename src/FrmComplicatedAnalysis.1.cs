@@ -94,7 +94,7 @@ namespace PELVELIN
             chart1.Series[0].Points.AddXY(double.Parse(result[0]), double.Parse(result[1]));
             if (result.Count > 3) chart1.Series[1].Points.AddXY(double.Parse(result[2]), double.Parse(result[3]));
             chart1.Invalidate();
-            chart1.SaveImage(SysFuns.ModuleDataPath(SysFuns.THCSModules.PELVELIN) + "\\" + Path.GetFileNameWithoutExtension(Text) + ".jpg", ImageFormat.Jpeg);
+            chart1.SaveImage(Path.Combine(SysFuns.ModuleDataPath(SysFuns.THCSModules.PELVELIN), Path.GetFileNameWithoutExtension(Text) + ".jpg"), ImageFormat.Jpeg);
         }
 
         /// <summary>One "record 1 row flow mix..." line per grid row; an empty cell is written as 0.</summary>
