@@ -11,12 +11,12 @@ namespace PELVELIN
 
         private FrmComplicatedAnalysis parent;
 
-        private List<List<string>> analysisList = new List<List<string>>();
+        private List<List<string>> analysisList;
 
         public FrmShowAnalysisList(FrmComplicatedAnalysis parent, List<List<string>> analysisList)
         {
             this.parent = parent;
-            if (analysisList != null) this.analysisList = analysisList;
+            this.analysisList = analysisList;
             InitializeComponent();
         }
 

@@ -24,23 +24,17 @@ namespace PELVELIN
         {
             this.parent = parent;
             this.setting = setting;
-            if (detectors != null) this.detectors = detectors;
+            this.detectors = detectors;
             InitializeComponent();
         }
 
         private void SimulationSetting_Load(object sender, EventArgs e)
         {
-            SetValue(nudRun, setting.nRun);
-            SetValue(nudP, setting.nP);
-            SetValue(nudWarm, setting.warm);
-            SetValue(nudDur, setting.dur);
+            nudRun.Value = (decimal)setting.nRun;
+            nudP.Value = (decimal)setting.nP;
+            nudWarm.Value = (decimal)setting.warm;
+            nudDur.Value = (decimal)setting.dur;
             foreach (Detectors d in detectors) dgvDetectors.Rows.Add(d.distance);
-        }
-
-        /// <summary>A value outside the control's range is moved to the nearest end of it.</summary>
-        private static void SetValue(NumericUpDown nud, double value)
-        {
-            nud.Value = Math.Max(nud.Minimum, Math.Min(nud.Maximum, (decimal)value));
         }
 
         /// <summary>點「確定」之後檢查並存回主畫面</summary>
@@ -62,7 +56,7 @@ namespace PELVELIN
                 newDetectors.Add(new Detectors(distance));
             }
 
-            double oldP = parent.setting == null ? -1 : parent.setting.nP;
+            double oldP = parent.setting.nP;
             parent.setting = new Setting((double)nudRun.Value, (double)nudP.Value, (double)nudWarm.Value, (double)nudDur.Value);
             parent.detectors = newDetectors;
             // The traffic grids have one row per period, so they are rebuilt when nP changes.
