@@ -97,5 +97,25 @@ namespace PELVELIN.Tests
                 Assert.DoesNotContain("【ImgFile】", report);
             });
         }
+
+        [Fact]
+        public void ReportTemplateFollowsTheSecondDirectionAndTheLanguage()
+        {
+            Ui.WithAnalysis((main, frm) =>
+            {
+                string Report()
+                {
+                    frm.BindHtml();
+                    return File.ReadAllText(Path.Combine(SysFuns.ModuleDataPath(SysFuns.THCSModules.PELVELIN), "PELVELIN.htm"));
+                }
+                Assert.Contains("<h2>方向二（本次分析未啟用）</h2>", Report());
+                Ui.Get<CheckBox>(frm, "chkRightTurnOn").Checked = true;
+                Assert.Contains("<h2>幾何資料</h2>", Report());
+                System.Threading.Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("en");
+                Assert.Contains("<h2>Geometry</h2>", Report());
+                Ui.Get<CheckBox>(frm, "chkRightTurnOn").Checked = false;
+                Assert.Contains("<h2>Geometry - Direction 1</h2>", Report());
+            });
+        }
     }
 }
