@@ -87,6 +87,8 @@ namespace PELVELIN
                     }
                     //讀取Left屬性參數
                     nudAlenLeft.Value = decimal.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenLeft/AlenLeft").InnerText);
+                    // The length's handler recomputes warm-up and duration; the saved ones stand.
+                    setting.warm = awarm; setting.dur = adur;
                     // MotorcycleLeftType is a plain int field, not a control, so no range check
                     // happens here.
                     MotorcycleLeftType = int.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenLeft/MotorcycleLeftType").InnerText);
