@@ -814,9 +814,10 @@ namespace PELVELIN
             string currentPath = SysFuns.ModuleDataPath(SysFuns.THCSModules.PELVELIN);
             string filename = string.Empty;
             ZipFile zip = new ZipFile(System.Text.Encoding.UTF8);
+            ZipFile zipF = null;
             try
             {
-                ZipFile zipF = ZipFile.Read(strPath);
+                zipF = ZipFile.Read(strPath);
                 foreach (ZipEntry zEntry in zipF)
                 {
                     // Entries whose names would resolve outside the data folder are skipped, so
@@ -845,6 +846,7 @@ namespace PELVELIN
             }
             catch (Exception ex)
             {
+                if (zipF != null) zipF.Dispose();
                 string msg = SysFuns.GetContentMsg("XmlError-FormatError", strPath, CultureInfo.CurrentUICulture.Name) + "\n";
                 MessageBox.Show(msg, "程式訊息...", MessageBoxButtons.OK, MessageBoxIcon.Error);
                 SysFuns.WriteErrLog(ex, SysFuns.THCSModules.PELVELIN, "ReadPELVELINFiles");

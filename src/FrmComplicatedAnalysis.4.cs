@@ -545,8 +545,8 @@ namespace PELVELIN
                 }
             }
 
-            // Only the write to disk is guarded. Any failure is logged and not rethrown, so the
-            // caller gets no signal that the file was not saved.
+            // Only the write to disk is guarded. A failure is logged and rethrown, so the caller
+            // reports the save as failed.
             try
             {
                 xmlDoc.Save(strPath);
@@ -554,6 +554,7 @@ namespace PELVELIN
             catch (Exception exp)
             {
                 THCSCommon.SysFuns.WriteErrLog(exp, THCSCommon.SysFuns.THCSModules.幾何設計驗證_編輯區, "SaveFileToXml()");
+                throw;
             }
         }
     }

@@ -474,6 +474,9 @@ namespace PELVELIN
                 reservedLaneRight.Clear();
                 elevationRight.Clear();
                 slopeRight.Clear();
+                flatCurveRight.Clear();
+                prohibitedVehiclesRight.Clear();
+                prohibitChangeRight.Clear();
 
                 #endregion Set the default values
 

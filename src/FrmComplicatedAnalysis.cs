@@ -497,6 +497,7 @@ namespace PELVELIN
             Graphics graphics = this.CreateGraphics();
             dpiX = graphics.DpiX;
             dpiY = graphics.DpiY;
+            graphics.Dispose();
             // The DPI maps to a scale: 96 gives 100%, 120 gives 125%, and any other value gives
             // 150%. For example, a 400 px height at 144 DPI becomes 400 * 150 / 100 = 600.
             intPercent = (dpiX == 96) ? 100 : ((dpiX == 120) ? 125 : 150);

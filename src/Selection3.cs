@@ -585,7 +585,8 @@ namespace PELVELIN
         private void btnConfirm_Click(object sender, EventArgs e)
         {
             // This saves the entries before the lists are rebuilt from the grids. If validation
-            // rejects a row, recovery and recoverypv point the parent at these saved copies.
+            // rejects a row, recovery and recoverypv point the parent at these saved copies and
+            // make them the lists that the next confirm starts from.
             lanes.ForEach(i => lanes_temp.Add(i));
             lanes.Clear();
             prohibitedvehicles.ForEach(i => prohibitedvehicles_temp.Add(i));
@@ -612,7 +613,7 @@ namespace PELVELIN
                     {
                         if (controlWay == ControlWay.D)
                         {
-                            string For_Display = userUICulture == "zh-TW" ? "  不可選擇非專用車道" : "  不可選擇非專用車道";
+                            string For_Display = userUICulture == "zh-TW" ? "  不可選擇非專用車道" : " - Non-restricted Lane can not be selected.";
                             MessageBox.Show("保留/專用車道設定：" + ((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + For_Display);
                             recovery();
                             return;
@@ -660,7 +661,7 @@ namespace PELVELIN
                     {
                         string For_Display = userUICulture == "zh-TW" ? "終點要 > 並且 ≠ 起點" : "End point must be more than 0km.";
                         MessageBox.Show("車道禁行車設定：" + ((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + For_Display);
-                        recoverypv();
+                        recovery();
                         return;
                     }
                     // AlenLeft is the link length passed in by the parent. Both points must fall
@@ -669,7 +670,7 @@ namespace PELVELIN
                     {
                         string For_Display = userUICulture == "zh-TW" ? "起點或終點設定超出節線長度" : "Setting of side bay is out of the link.";
                         MessageBox.Show("車道禁行車設定：" + ((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + For_Display);
-                        recoverypv();
+                        recovery();
                         return;
                     }
                     if (carType2 != CarType.NA)
@@ -678,7 +679,7 @@ namespace PELVELIN
                         {
                             string For_Display = userUICulture == "zh-TW" ? "  使用車種重複" : " - Same Vehicle type is been selected.";
                             MessageBox.Show("車道禁行車設定：" + ((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + For_Display);
-                            recoverypv();
+                            recovery();
                             return;
                         }
                     }
@@ -735,6 +736,10 @@ namespace PELVELIN
             {
                 parent.reservedLaneRight = lanes_temp;
             }
+            lanes = lanes_temp;
+            lanes_temp = new List<ReservedLane>();
+            // Both lists were cleared at the start of the confirm, so both go back.
+            recoverypv();
         }
 
         private void recoverypv()
@@ -747,6 +752,8 @@ namespace PELVELIN
             {
                 parent.prohibitedVehiclesRight = prohibitedvehicles_temp;
             }
+            prohibitedvehicles = prohibitedvehicles_temp;
+            prohibitedvehicles_temp = new List<ProhibitedVehicles>();
         }
 
         /// <summary>
@@ -818,7 +825,7 @@ namespace PELVELIN
             {
                 if (input == "Car") return CarType.SmallCar;
                 else if (input == "Motorcycle") return CarType.Motorcycle;
-                else if (input == "Bus") return CarType.Bus;
+                else if (input == "Bus" || input == "Tour Bus") return CarType.Bus;
                 else if (input == "Truck") return CarType.Truck;
                 else if (input == "Tractor-Semi Trailer") return CarType.SemiTrailer;
                 else if (input == "Tractor-Full Trailer") return CarType.Trailer;
@@ -829,8 +836,8 @@ namespace PELVELIN
         private void dgv1_EditingControlShowing(object sender, DataGridViewEditingControlShowingEventArgs e)
         {
             // Changing the control way clears this row's vehicle types in both grids. The handler
-            // subscribed below unlocks type 1 once a new control way is selected. The dgv2 row is
-            // taken from dgv2's own current cell, not from the dgv1 row being edited.
+            // subscribed below unlocks type 1 once a new control way is selected. Row i of dgv2
+            // is the same lane as row i of dgv1.
             if (dgv1.CurrentCell.ColumnIndex == 3)
             {
 
@@ -844,9 +851,9 @@ namespace PELVELIN
                 comboBox1.SelectedIndexChanged += CarTypeA1_SelectedIndexChanged;
 
                 //清空DGV2--------------
-                this.dgv2.Rows[dgv2.CurrentCell.RowIndex].Cells[3].Value = "";
-                this.dgv2.Rows[dgv2.CurrentCell.RowIndex].Cells[4].Value = "";
-                this.dgv2.Rows[dgv2.CurrentCell.RowIndex].Cells[5].Value = "";
+                this.dgv2.Rows[dgv1.CurrentCell.RowIndex].Cells[3].Value = "";
+                this.dgv2.Rows[dgv1.CurrentCell.RowIndex].Cells[4].Value = "";
+                this.dgv2.Rows[dgv1.CurrentCell.RowIndex].Cells[5].Value = "";
                 //----------------------
             }
             if (dgv1.CurrentCell.ColumnIndex == 4)

@@ -364,7 +364,7 @@ namespace PELVELIN
         }
         /// <summary>
         /// Restores the parent's list for the current side to the copy taken at the start of
-        /// btnConfirm_Click.
+        /// btnConfirm_Click, and makes that copy the list the next confirm starts from.
         /// </summary>
         private void recovery()
         {
@@ -376,6 +376,8 @@ namespace PELVELIN
             {
                 parent.prohibitChangeRight = prohibitchanges_temp;
             }
+            prohibitchanges = prohibitchanges_temp;
+            prohibitchanges_temp = new List<ProhibitChange>();
         }
 
         /// <summary>

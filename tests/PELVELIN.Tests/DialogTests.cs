@@ -226,6 +226,48 @@ namespace PELVELIN.Tests
         }
 
         [Fact]
+        public void RefusedReservedLaneConfirmsKeepTheSavedLists()
+        {
+            Ui.WithAnalysis((main, frm) =>
+            {
+                TwoLanesAndABay(frm);
+                Assert.Empty(Open(frm, "selection3_Click", "btnSelection3Left", d => { }));
+                List<ReservedLane> lanes = frm.reservedLaneLeft.ToList();
+                List<ProhibitedVehicles> prohibited = frm.prohibitedVehiclesLeft.ToList();
+                object[] cleared = null;
+                var messages = Open(frm, "selection3_Click", "btnSelection3Left",
+                    d => Set(Grid(d, "dgv2"), 0, 0.8, 0.2),
+                    d =>
+                    {
+                        Set(Grid(d, "dgv2"), 0, 0.2, 0.8);
+                        Grid(d, "dgv1").Rows[1].Cells[3].Value = "Exclusive Lane";
+                    },
+                    d =>
+                    {
+                        // Editing a lane's control way clears that lane's prohibitions.
+                        DataGridView dgv1 = Grid(d, "dgv1"), dgv2 = Grid(d, "dgv2");
+                        dgv2.Rows[0].Cells[3].Value = "Truck";
+                        dgv2.Rows[1].Cells[3].Value = "Bus";
+                        dgv2.CurrentCell = dgv2.Rows[1].Cells[3];
+                        dgv1.CurrentCell = dgv1.Rows[0].Cells[3];
+                        Ui.Call(d, "dgv1_EditingControlShowing", dgv1, new DataGridViewEditingControlShowingEventArgs(new ComboBox(), dgv1.DefaultCellStyle));
+                        cleared = new[] { dgv2.Rows[0].Cells[3].Value, dgv2.Rows[1].Cells[3].Value };
+                    });
+                Assert.Equal(3, messages.Count);
+                Assert.Equal(new object[] { "", "Bus" }, cleared);
+                Assert.Equal(lanes, frm.reservedLaneLeft);
+                Assert.Equal(prohibited, frm.prohibitedVehiclesLeft);
+
+                Assert.Empty(Open(frm, "selection3_Click", "btnSelection3Left", d =>
+                {
+                    Grid(d, "dgv1").Rows[1].Cells[3].Value = "Exclusive Lane";
+                    Grid(d, "dgv1").Rows[1].Cells[4].Value = "Tour Bus";
+                }));
+                Assert.Equal(CarType.Bus, frm.reservedLaneLeft[1].carType1);
+            });
+        }
+
+        [Fact]
         public void MotorLaneStartsExclusiveForMotorcycles()
         {
             Ui.WithAnalysis((main, frm) =>
@@ -283,8 +325,8 @@ namespace PELVELIN.Tests
                 Assert.Empty(Open(frm, "selection6_Click", "btnSelection6Left", d => Set(Grid(d), 0, 0.5, 0.1, 0.4)));
                 List<ProhibitChange> saved = frm.prohibitChangeLeft.ToList();
                 var messages = Open(frm, "selection6_Click", "btnSelection6Left", d => Set(Grid(d), 1, 0.3, 0.6, 0.6));
-                messages.AddRange(Open(frm, "selection6_Click", "btnSelection6Left", d => Set(Grid(d), 1, 0.3, 0.3, 0.6)));
-                Assert.Equal(2, messages.Count);
+                messages.AddRange(Open(frm, "selection6_Click", "btnSelection6Left", d => Set(Grid(d), 1, 0.3, 0.3, 0.6), d => { }));
+                Assert.Equal(3, messages.Count);
                 Assert.All(messages, m => Assert.StartsWith("Lane 1", m));
                 Assert.Equal(saved, frm.prohibitChangeLeft);
             });
