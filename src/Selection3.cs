@@ -100,6 +100,13 @@ namespace PELVELIN
                     combo1.HeaderText = "Vehicle Type 1";
                     combo2.HeaderText = "Vehicle Type 2";
                     combo3.HeaderText = "Vehicle Type 3";
+                    // The designer gives the prohibition columns the Chinese labels, which
+                    // getCarType does not read in English.
+                    foreach (DataGridViewComboBoxColumn column in new[] { Column3, Column4, Column5 })
+                    {
+                        column.Items.Clear();
+                        column.Items.AddRange("", "Car", "Motorcycle", "Bus", "Truck", "Tractor-Semi Trailer", "Tractor-Full Trailer");
+                    }
                 }
 
                 cbo.DisplayMember = "Display";
@@ -206,6 +213,13 @@ namespace PELVELIN
                     combo1.HeaderText = "Vehicle Type 1";
                     combo2.HeaderText = "Vehicle Type 2";
                     combo3.HeaderText = "Vehicle Type 3";
+                    // The designer gives the prohibition columns the Chinese labels, which
+                    // getCarType does not read in English.
+                    foreach (DataGridViewComboBoxColumn column in new[] { Column3, Column4, Column5 })
+                    {
+                        column.Items.Clear();
+                        column.Items.AddRange("", "Car", "Motorcycle", "Bus", "Truck", "Tractor-Semi Trailer", "Tractor-Full Trailer");
+                    }
                 }
 
                 cbo.DisplayMember = "Display";

@@ -207,13 +207,18 @@ namespace PELVELIN.Tests
             {
                 TwoLanesAndABay(frm);
                 string[] labels1 = null, labels2 = null;
+                object[] prohibitable = null;
                 Assert.Empty(Open(frm, "selection3_Click", "btnSelection3Left", d =>
                 {
                     labels1 = Grid(d, "dgv1").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
                     labels2 = Grid(d, "dgv2").Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells[0].Value).ToArray();
                     Grid(d, "dgv1").Rows[0].Cells[3].Value = "Exclusive Lane";
                     Grid(d, "dgv1").Rows[0].Cells[4].Value = "Bus";
+                    prohibitable = ((DataGridViewComboBoxColumn)Grid(d, "dgv2").Columns[3]).Items.Cast<object>().ToArray();
+                    Grid(d, "dgv2").Rows[1].Cells[3].Value = "Truck";
                 }));
+                Assert.Contains("Truck", prohibitable);
+                Assert.Equal(CarType.Truck, frm.prohibitedVehiclesLeft[1].carType1);
                 Assert.Equal(new[] { "Lane 1", "Lane 2", "Side Bay 1" }, labels1);
                 Assert.Equal(labels1, labels2);
                 Assert.Equal(3, frm.reservedLaneLeft.Count);
