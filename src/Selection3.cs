@@ -100,13 +100,7 @@ namespace PELVELIN
                     combo1.HeaderText = "Vehicle Type 1";
                     combo2.HeaderText = "Vehicle Type 2";
                     combo3.HeaderText = "Vehicle Type 3";
-                    // The designer gives the prohibition columns the Chinese labels, which
-                    // getCarType does not read in English.
-                    foreach (DataGridViewComboBoxColumn column in new[] { Column3, Column4, Column5 })
-                    {
-                        column.Items.Clear();
-                        column.Items.AddRange("", "Car", "Motorcycle", "Bus", "Truck", "Tractor-Semi Trailer", "Tractor-Full Trailer");
-                    }
+                    SetEnglishProhibitionLabels();
                 }
 
                 cbo.DisplayMember = "Display";
@@ -213,13 +207,7 @@ namespace PELVELIN
                     combo1.HeaderText = "Vehicle Type 1";
                     combo2.HeaderText = "Vehicle Type 2";
                     combo3.HeaderText = "Vehicle Type 3";
-                    // The designer gives the prohibition columns the Chinese labels, which
-                    // getCarType does not read in English.
-                    foreach (DataGridViewComboBoxColumn column in new[] { Column3, Column4, Column5 })
-                    {
-                        column.Items.Clear();
-                        column.Items.AddRange("", "Car", "Motorcycle", "Bus", "Truck", "Tractor-Semi Trailer", "Tractor-Full Trailer");
-                    }
+                    SetEnglishProhibitionLabels();
                 }
 
                 cbo.DisplayMember = "Display";
@@ -240,6 +228,19 @@ namespace PELVELIN
             this.dgv1.Columns[4].ReadOnly = true;
             this.dgv1.Columns[5].ReadOnly = true;
             this.dgv1.Columns[6].ReadOnly = true;
+        }
+
+        /// <summary>
+        /// The designer gives the prohibition columns the Chinese labels, which getCarType does not
+        /// read in English.
+        /// </summary>
+        private void SetEnglishProhibitionLabels()
+        {
+            foreach (DataGridViewComboBoxColumn column in new[] { Column3, Column4, Column5 })
+            {
+                column.Items.Clear();
+                column.Items.AddRange("", "Car", "Motorcycle", "Bus", "Truck", "Tractor-Semi Trailer", "Tractor-Full Trailer");
+            }
         }
 
         private void Selection3_Load(object sender, EventArgs e)
