@@ -1,7 +1,7 @@
 // Plain stand-in for the outside traffic simulator HTSS_PELVELIN.exe. This is NOT the real
 // simulation engine: it reads the 610/611 records of htss.txt, makes up simple figures from the
 // flows and vehicle mix, and writes Htssout.txt in the layout that RunEXE in
-// FrmComplicatedAnalysis.2.cs reads by fixed token offsets:
+// FrmComplicatedAnalysis.Simulation.cs reads by fixed token offsets:
 //   "STATISTICS" + 24          direction 1 OUTFLOW of period 2
 //   "STATISTICS" + 35 + 9*nP   direction 2 OUTFLOW of period 2 (53, 62, 71 for nP = 2, 3, 4)
 //   "SPEED" + 18, 19 / 22, 23  free and average speed of direction 1 / direction 2
