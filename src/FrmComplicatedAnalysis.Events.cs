@@ -119,11 +119,11 @@ namespace PELVELIN
 
         #region Setting Data Revaild
 
-        private void dgv601_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        private void dgvTrafficLeft_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
             // Any row error from an earlier attempt is cleared before each check. The message box
             // carries the feedback, so the row error stays empty.
-            dgv601.Rows[e.RowIndex].ErrorText = "";
+            dgvTrafficLeft.Rows[e.RowIndex].ErrorText = "";
             if (e.ColumnIndex == 1)
             {
                 //主線流率
@@ -137,7 +137,7 @@ namespace PELVELIN
                     // Cancelling keeps the focus in the cell until a value within range is
                     // entered.
                     e.Cancel = true;
-                    dgv601.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficLeft.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "流率欄位為正整數，值域1~9999，請重新輸入。" : "Flow of each nodes need to be a positive integer between 1 to 9999.";
                     MessageBox.Show(language);
                     return;
@@ -154,7 +154,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv601.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficLeft.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -168,7 +168,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv601.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficLeft.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -182,7 +182,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv601.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficLeft.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -196,7 +196,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv601.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficLeft.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -210,7 +210,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv601.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficLeft.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -224,7 +224,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv601.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficLeft.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -232,9 +232,9 @@ namespace PELVELIN
             }
         }
 
-        private void dgv602_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+        private void dgvTrafficRight_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
-            dgv602.Rows[e.RowIndex].ErrorText = "";
+            dgvTrafficRight.Rows[e.RowIndex].ErrorText = "";
             // Same rules as the first direction's grid: flow in column 1 must be 1 to 9999, and
             // the mix in columns 2 to 7 must be 0 to 100. A value that does not parse is let
             // through.
@@ -246,7 +246,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 1 || (result > 9999))))
                 {
                     e.Cancel = true;
-                    dgv602.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficRight.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "流率欄位為正整數，值域1~9999，請重新輸入。" : "Flow of each nodes need to be a positive integer between 1 to 9999.";
                     MessageBox.Show(language);
                     return;
@@ -261,7 +261,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv602.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficRight.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -275,7 +275,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv602.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficRight.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -289,7 +289,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv602.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficRight.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -303,7 +303,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv602.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficRight.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -317,7 +317,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv602.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficRight.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -331,7 +331,7 @@ namespace PELVELIN
                 if (Double.TryParse(e.FormattedValue.ToString(), out result) && ((result < 0 || (result > 100))))
                 {
                     e.Cancel = true;
-                    dgv602.Rows[e.RowIndex].ErrorText = "";
+                    dgvTrafficRight.Rows[e.RowIndex].ErrorText = "";
                     string language = (this.userUICulture == "zh-TW") ? "節點的車種比例欄位為0或正整數，值域0~100，請重新輸入。" : "Node setting error: % of every vehicle type must be a nonnegative integer.";
                     MessageBox.Show(language);
                     return;
@@ -388,7 +388,7 @@ namespace PELVELIN
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btnAnalysisList_Click(object sender, EventArgs e)
         {
             // The list dialog is modal and is handed this form, so changes made there apply before
             // control comes back.
@@ -424,38 +424,38 @@ namespace PELVELIN
             RightTurnOn = chkRightTurnOn.Checked ? 1 : 2;
             if (chkRightTurnOn.Checked)
             {
-                groupBox2.Enabled = true;
+                grpRight.Enabled = true;
                 chkMotorcycleRight.BackColor = Color.Transparent;
                 btnSelection1Right.BackColor = Color.Transparent;
                 btnSelection4Right.BackColor = Color.Transparent;
                 btnSelection5Right.BackColor = Color.Transparent;
                 btnSelection3Right.BackColor = Color.Transparent;
                 btnSelection6Right.BackColor = Color.Transparent;
-                label42.Visible = true;
-                dgv602.Visible = true;
-                groupBox5.Visible = true;
+                lblTrafficRight.Visible = true;
+                dgvTrafficRight.Visible = true;
+                grpResultRight.Visible = true;
                 grpCarLaneRatio.Height = 254 * intPercent / 100;
                 grpResult.Height = 603 * intPercent / 100;
-                panel6.Height = 680 * intPercent / 100;
+                panelTraffic.Height = 680 * intPercent / 100;
                 // Series index 1 is shown only while the second direction is active, so the chart
                 // needs at least two series.
                 chart1.Series[1].Enabled = true;
             }
             else
             {
-                groupBox2.Enabled = false;
+                grpRight.Enabled = false;
                 chkMotorcycleRight.BackColor = System.Drawing.Color.WhiteSmoke;
                 btnSelection1Right.BackColor = System.Drawing.Color.WhiteSmoke;
                 btnSelection4Right.BackColor = System.Drawing.Color.WhiteSmoke;
                 btnSelection5Right.BackColor = System.Drawing.Color.WhiteSmoke;
                 btnSelection3Right.BackColor = System.Drawing.Color.WhiteSmoke;
                 btnSelection6Right.BackColor = System.Drawing.Color.WhiteSmoke;
-                label42.Visible = false;
-                dgv602.Visible = false;
-                groupBox5.Visible = false;
+                lblTrafficRight.Visible = false;
+                dgvTrafficRight.Visible = false;
+                grpResultRight.Visible = false;
                 grpCarLaneRatio.Height = 135 * intPercent / 100;
                 grpResult.Height = 450 * intPercent / 100;
-                panel6.Height = 558 * intPercent / 100;
+                panelTraffic.Height = 558 * intPercent / 100;
                 chart1.Series[1].Enabled = false;
 
                 #region Set the default values
@@ -482,21 +482,21 @@ namespace PELVELIN
 
                 #region Reset Grid Control
 
-                dgv602.Rows.Clear();
+                dgvTrafficRight.Rows.Clear();
 
                 // The grid is rebuilt with one row per period (setting.nP). Row 0 is labelled as
                 // the warm-up period, and later rows are numbered from 2, so the first counted
                 // period appears as 2. If nP is zero, the grid is left empty.
                 for (int i = 0; i < setting.nP; i++)
                 {
-                    dgv602.Rows.Add();
+                    dgvTrafficRight.Rows.Add();
                     if (i == 0)
                     {
-                        dgv602.Rows[i].Cells[0].Value = (this.userUICulture == "zh-TW") ? "熱機時段!" : "Warm-up";
+                        dgvTrafficRight.Rows[i].Cells[0].Value = (this.userUICulture == "zh-TW") ? "熱機時段!" : "Warm-up";
                     }
                     else
                     {
-                        dgv602.Rows[i].Cells[0].Value = i + 1;
+                        dgvTrafficRight.Rows[i].Cells[0].Value = i + 1;
                     }
                 }
 

@@ -63,8 +63,8 @@ namespace PELVELIN
                     double adur = double.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/Setting/dur").InnerText);
                     //讀取Setting屬性參數
                     setting = new Setting(aRun, aP, awarm, adur);
-                    //重建setting601_1 and setting602_1的內容
-                    setting601And602GridViews();
+                    //重建dgvTrafficLeft and dgvTrafficRight的內容
+                    SetTrafficGridViews();
                     //讀取Detectors
                     Detectors detec;
                     // The list is only assigned to detectors when the count is above zero. With a
@@ -269,16 +269,16 @@ namespace PELVELIN
                     int t = int.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/dgv610").InnerText);
                     for (int i = 0; i < t; i++)
                     {
-                        // The stored element group is named dgv610 while the grid is dgv601. The
+                        // The stored element group is named dgv610 while the grid is dgvTrafficLeft. The
                         // element names are what the file uses and must stay as they are.
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/colNo" + i).InnerText != "") dgv601.Rows[i].Cells[0].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/colNo" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/colName" + i).InnerText != "") dgv601.Rows[i].Cells[1].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/colName" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column1" + i).InnerText != "") dgv601.Rows[i].Cells[2].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column1" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column2" + i).InnerText != "") dgv601.Rows[i].Cells[3].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column2" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column3" + i).InnerText != "") dgv601.Rows[i].Cells[4].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column3" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column4" + i).InnerText != "") dgv601.Rows[i].Cells[5].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column4" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column5" + i).InnerText != "") dgv601.Rows[i].Cells[6].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column5" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column6" + i).InnerText != "") dgv601.Rows[i].Cells[7].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column6" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/colNo" + i).InnerText != "") dgvTrafficLeft.Rows[i].Cells[0].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/colNo" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/colName" + i).InnerText != "") dgvTrafficLeft.Rows[i].Cells[1].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/colName" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column1" + i).InnerText != "") dgvTrafficLeft.Rows[i].Cells[2].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column1" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column2" + i).InnerText != "") dgvTrafficLeft.Rows[i].Cells[3].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column2" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column3" + i).InnerText != "") dgvTrafficLeft.Rows[i].Cells[4].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column3" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column4" + i).InnerText != "") dgvTrafficLeft.Rows[i].Cells[5].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column4" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column5" + i).InnerText != "") dgvTrafficLeft.Rows[i].Cells[6].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column5" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column6" + i).InnerText != "") dgvTrafficLeft.Rows[i].Cells[7].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv610/Column6" + i).InnerText;
                     }
                     //讀取Right屬性參數
                     RightTurnOn = int.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/LenRight/RightTurnOn").InnerText);
@@ -286,22 +286,22 @@ namespace PELVELIN
 
                     if (RightTurnOn == 2)
                     {
-                        groupBox2.Enabled = false;
+                        grpRight.Enabled = false;
                         chkMotorcycleRight.BackColor = System.Drawing.Color.WhiteSmoke;
                         btnSelection1Right.BackColor = System.Drawing.Color.WhiteSmoke;
                         btnSelection4Right.BackColor = System.Drawing.Color.WhiteSmoke;
                         btnSelection5Right.BackColor = System.Drawing.Color.WhiteSmoke;
                         btnSelection3Right.BackColor = System.Drawing.Color.WhiteSmoke;
                         btnSelection6Right.BackColor = System.Drawing.Color.WhiteSmoke;
-                        label42.Visible = false;
-                        dgv602.Visible = false;
-                        groupBox5.Visible = false;
+                        lblTrafficRight.Visible = false;
+                        dgvTrafficRight.Visible = false;
+                        grpResultRight.Visible = false;
                         // Layout heights are scaled by intPercent with integer arithmetic. For
                         // example, with intPercent 125: 135*125/100 = 168, 450*125/100 = 562, and
                         // 558*125/100 = 697.
                         grpCarLaneRatio.Height = 135 * intPercent / 100;
                         grpResult.Height = 450 * intPercent / 100;
-                        panel6.Height = 558 * intPercent / 100;
+                        panelTraffic.Height = 558 * intPercent / 100;
                         // Series index 1 is turned off here. This assumes chart1 has at least two
                         // series.
                         chart1.Series[1].Enabled = false;
@@ -322,9 +322,9 @@ namespace PELVELIN
                         // The grid is rebuilt with setting.nP rows so that the dgv611 loop below
                         // has rows to fill. Row 0 is labelled as the warm-up period in the UI
                         // language, and the later rows are numbered from 2.
-                        dgv602.Rows.Clear();
+                        dgvTrafficRight.Rows.Clear();
                         for (int k = 0; k < setting.nP; k++)
-                        { dgv602.Rows.Add(); if (k == 0) { dgv602.Rows[k].Cells[0].Value = userUICulture == "zh-TW" ? "熱機時段!" : "Warm-up"; } else { dgv602.Rows[k].Cells[0].Value = k + 1; } }
+                        { dgvTrafficRight.Rows.Add(); if (k == 0) { dgvTrafficRight.Rows[k].Cells[0].Value = userUICulture == "zh-TW" ? "熱機時段!" : "Warm-up"; } else { dgvTrafficRight.Rows[k].Cells[0].Value = k + 1; } }
 
                     }
                     // These file values are applied after the defaults set above, so they replace
@@ -493,16 +493,16 @@ namespace PELVELIN
                     int u = int.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/dgv611").InnerText);
                     for (int i = 0; i < u; i++)
                     {
-                        // The stored element group is dgv611 while the grid is dgv602. These names
+                        // The stored element group is dgv611 while the grid is dgvTrafficRight. These names
                         // must match the writer.
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/colNo" + i).InnerText != "") dgv602.Rows[i].Cells[0].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/colNo" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/colName" + i).InnerText != "") dgv602.Rows[i].Cells[1].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/colName" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column1" + i).InnerText != "") dgv602.Rows[i].Cells[2].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column1" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column2" + i).InnerText != "") dgv602.Rows[i].Cells[3].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column2" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column3" + i).InnerText != "") dgv602.Rows[i].Cells[4].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column3" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column4" + i).InnerText != "") dgv602.Rows[i].Cells[5].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column4" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column5" + i).InnerText != "") dgv602.Rows[i].Cells[6].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column5" + i).InnerText;
-                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column6" + i).InnerText != "") dgv602.Rows[i].Cells[7].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column6" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/colNo" + i).InnerText != "") dgvTrafficRight.Rows[i].Cells[0].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/colNo" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/colName" + i).InnerText != "") dgvTrafficRight.Rows[i].Cells[1].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/colName" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column1" + i).InnerText != "") dgvTrafficRight.Rows[i].Cells[2].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column1" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column2" + i).InnerText != "") dgvTrafficRight.Rows[i].Cells[3].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column2" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column3" + i).InnerText != "") dgvTrafficRight.Rows[i].Cells[4].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column3" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column4" + i).InnerText != "") dgvTrafficRight.Rows[i].Cells[5].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column4" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column5" + i).InnerText != "") dgvTrafficRight.Rows[i].Cells[6].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column5" + i).InnerText;
+                        if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column6" + i).InnerText != "") dgvTrafficRight.Rows[i].Cells[7].Value = XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/dgv611/Column6" + i).InnerText;
                     }
                 }
                 catch (Exception ex)

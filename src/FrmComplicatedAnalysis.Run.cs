@@ -44,9 +44,9 @@ namespace PELVELIN
         }
 
         /// <summary>Rebuilds both traffic grids with setting.nP rows: the warm-up, then 2, 3, ...</summary>
-        public void setting601And602GridViews()
+        public void SetTrafficGridViews()
         {
-            foreach (DataGridView dgv in new[] { dgv601, dgv602 })
+            foreach (DataGridView dgv in new[] { dgvTrafficLeft, dgvTrafficRight })
             {
                 dgv.Rows.Clear();
                 for (int i = 0; i < setting.nP; i++)
@@ -64,11 +64,11 @@ namespace PELVELIN
         private void btnRun_Click(object sender, EventArgs e)
         {
             StringBuilder htss = new StringBuilder("5555 30\r\n");
-            AppendFlowRecords(htss, "610", dgv601);
-            if (chkRightTurnOn.Checked) AppendFlowRecords(htss, "611", dgv602);
+            AppendFlowRecords(htss, "610", dgvTrafficLeft);
+            if (chkRightTurnOn.Checked) AppendFlowRecords(htss, "611", dgvTrafficRight);
             File.WriteAllText(SysFuns.userAppPath + "\\htss.txt", htss.ToString());
 
-            string q15e = FlowOfLastPeriod(dgv601);
+            string q15e = FlowOfLastPeriod(dgvTrafficLeft);
             txtQ15e.Text = q15e;
             txtQmax.Text = Capacity(cboSpeedLimitLeft, nudNfastLeft).ToString();
             N = 51;
@@ -76,9 +76,9 @@ namespace PELVELIN
             List<string> result;
             if (chkRightTurnOn.Checked)
             {
-                textBox9.Text = FlowOfLastPeriod(dgv602);
-                textBox7.Text = Capacity(cboSpeedLimitRight, nudNfastRight).ToString();
-                result = Change_RunEXE(q15e, textBox9.Text);
+                txtQ15eRight.Text = FlowOfLastPeriod(dgvTrafficRight);
+                txtQmaxRight.Text = Capacity(cboSpeedLimitRight, nudNfastRight).ToString();
+                result = Change_RunEXE(q15e, txtQ15eRight.Text);
             }
             else
             {

@@ -257,67 +257,67 @@ namespace PELVELIN
             // The count element has the same name as its parent section, dgv610, and is written
             // before the row elements. It holds the grid's full Rows.Count, so every row in the
             // grid, including any empty one, produces a group of keys.
-            AddXmlNode(xmlDoc, xmlChildAction, "dgv610", dgv601.Rows.Count.ToString());
+            AddXmlNode(xmlDoc, xmlChildAction, "dgv610", dgvTrafficLeft.Rows.Count.ToString());
 
-            for (int i = 0; i < dgv601.Rows.Count; i++)
+            for (int i = 0; i < dgvTrafficLeft.Rows.Count; i++)
             {
                 // Column 0 is converted without a null check, unlike columns 1 to 7.
-                AddXmlNode(xmlDoc, xmlChildAction, "colNo" + i.ToString(), dgv601.Rows[i].Cells[0].Value.ToString());
+                AddXmlNode(xmlDoc, xmlChildAction, "colNo" + i.ToString(), dgvTrafficLeft.Rows[i].Cells[0].Value.ToString());
 
                 // A null cell is written as an empty element instead of being skipped. This keeps
                 // all seven keys (colName, Column1..Column6) present for every row index, so a
                 // reader never finds a gap.
-                if (dgv601.Rows[i].Cells[1].Value != null)
+                if (dgvTrafficLeft.Rows[i].Cells[1].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "colName" + i.ToString(), dgv601.Rows[i].Cells[1].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "colName" + i.ToString(), dgvTrafficLeft.Rows[i].Cells[1].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "colName" + i.ToString(), "");
                 }
-                if (dgv601.Rows[i].Cells[2].Value != null)
+                if (dgvTrafficLeft.Rows[i].Cells[2].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column1" + i.ToString(), dgv601.Rows[i].Cells[2].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column1" + i.ToString(), dgvTrafficLeft.Rows[i].Cells[2].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "Column1" + i.ToString(), "");
                 }
-                if (dgv601.Rows[i].Cells[3].Value != null)
+                if (dgvTrafficLeft.Rows[i].Cells[3].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column2" + i.ToString(), dgv601.Rows[i].Cells[3].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column2" + i.ToString(), dgvTrafficLeft.Rows[i].Cells[3].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "Column2" + i.ToString(), "");
                 }
-                if (dgv601.Rows[i].Cells[4].Value != null)
+                if (dgvTrafficLeft.Rows[i].Cells[4].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column3" + i.ToString(), dgv601.Rows[i].Cells[4].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column3" + i.ToString(), dgvTrafficLeft.Rows[i].Cells[4].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "Column3" + i.ToString(), "");
                 }
-                if (dgv601.Rows[i].Cells[5].Value != null)
+                if (dgvTrafficLeft.Rows[i].Cells[5].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column4" + i.ToString(), dgv601.Rows[i].Cells[5].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column4" + i.ToString(), dgvTrafficLeft.Rows[i].Cells[5].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "Column4" + i.ToString(), "");
                 }
-                if (dgv601.Rows[i].Cells[6].Value != null)
+                if (dgvTrafficLeft.Rows[i].Cells[6].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column5" + i.ToString(), dgv601.Rows[i].Cells[6].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column5" + i.ToString(), dgvTrafficLeft.Rows[i].Cells[6].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "Column5" + i.ToString(), "");
                 }
-                if (dgv601.Rows[i].Cells[7].Value != null)
+                if (dgvTrafficLeft.Rows[i].Cells[7].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column6" + i.ToString(), dgv601.Rows[i].Cells[7].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column6" + i.ToString(), dgvTrafficLeft.Rows[i].Cells[7].Value.ToString());
                 }
                 else
                 {
@@ -480,64 +480,64 @@ namespace PELVELIN
             //節點611流率
             xmlChildAction = AddXmlNode(xmlDoc, xmlChild, "dgv611", "", "Description", "節點611流率設定");
             // Same layout as dgv610: a count named after the section, then colNo, colName and
-            // Column1..Column6 for each row of dgv602. Column 0 again has no null check.
-            AddXmlNode(xmlDoc, xmlChildAction, "dgv611", dgv602.Rows.Count.ToString());
+            // Column1..Column6 for each row of dgvTrafficRight. Column 0 again has no null check.
+            AddXmlNode(xmlDoc, xmlChildAction, "dgv611", dgvTrafficRight.Rows.Count.ToString());
 
-            for (int i = 0; i < dgv602.Rows.Count; i++)
+            for (int i = 0; i < dgvTrafficRight.Rows.Count; i++)
             {
-                AddXmlNode(xmlDoc, xmlChildAction, "colNo" + i.ToString(), dgv602.Rows[i].Cells[0].Value.ToString());
+                AddXmlNode(xmlDoc, xmlChildAction, "colNo" + i.ToString(), dgvTrafficRight.Rows[i].Cells[0].Value.ToString());
 
-                if (dgv602.Rows[i].Cells[1].Value != null)
+                if (dgvTrafficRight.Rows[i].Cells[1].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "colName" + i.ToString(), dgv602.Rows[i].Cells[1].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "colName" + i.ToString(), dgvTrafficRight.Rows[i].Cells[1].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "colName" + i.ToString(), "");
                 }
-                if (dgv602.Rows[i].Cells[2].Value != null)
+                if (dgvTrafficRight.Rows[i].Cells[2].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column1" + i.ToString(), dgv602.Rows[i].Cells[2].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column1" + i.ToString(), dgvTrafficRight.Rows[i].Cells[2].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "Column1" + i.ToString(), "");
                 }
-                if (dgv602.Rows[i].Cells[3].Value != null)
+                if (dgvTrafficRight.Rows[i].Cells[3].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column2" + i.ToString(), dgv602.Rows[i].Cells[3].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column2" + i.ToString(), dgvTrafficRight.Rows[i].Cells[3].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "Column2" + i.ToString(), "");
                 }
-                if (dgv602.Rows[i].Cells[4].Value != null)
+                if (dgvTrafficRight.Rows[i].Cells[4].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column3" + i.ToString(), dgv602.Rows[i].Cells[4].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column3" + i.ToString(), dgvTrafficRight.Rows[i].Cells[4].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "Column3" + i.ToString(), "");
                 }
-                if (dgv602.Rows[i].Cells[5].Value != null)
+                if (dgvTrafficRight.Rows[i].Cells[5].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column4" + i.ToString(), dgv602.Rows[i].Cells[5].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column4" + i.ToString(), dgvTrafficRight.Rows[i].Cells[5].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "Column4" + i.ToString(), "");
                 }
-                if (dgv602.Rows[i].Cells[6].Value != null)
+                if (dgvTrafficRight.Rows[i].Cells[6].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column5" + i.ToString(), dgv602.Rows[i].Cells[6].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column5" + i.ToString(), dgvTrafficRight.Rows[i].Cells[6].Value.ToString());
                 }
                 else
                 {
                     AddXmlNode(xmlDoc, xmlChildAction, "Column5" + i.ToString(), "");
                 }
-                if (dgv602.Rows[i].Cells[7].Value != null)
+                if (dgvTrafficRight.Rows[i].Cells[7].Value != null)
                 {
-                    AddXmlNode(xmlDoc, xmlChildAction, "Column6" + i.ToString(), dgv602.Rows[i].Cells[7].Value.ToString());
+                    AddXmlNode(xmlDoc, xmlChildAction, "Column6" + i.ToString(), dgvTrafficRight.Rows[i].Cells[7].Value.ToString());
                 }
                 else
                 {

@@ -540,17 +540,17 @@ namespace PELVELIN
                                 txtLos.Text = LOS + U;
 
                                 // The second direction's speeds are the 22nd and 23rd tokens after
-                                // "AVERAGE SPEED". Its v/c comes from textBox9 divided by
-                                // textBox7.
-                                textBox3.Text = matches[j + 22].Value;
-                                textBox5.Text = matches[j + 23].Value;
-                                float u1 = float.Parse(textBox5.Text) / float.Parse(textBox3.Text);
-                                textBox4.Text = u1.ToString("F2");
+                                // "AVERAGE SPEED". Its v/c comes from txtQ15eRight divided by
+                                // txtQmaxRight.
+                                txtVfRight.Text = matches[j + 22].Value;
+                                txtVRight.Text = matches[j + 23].Value;
+                                float u1 = float.Parse(txtVRight.Text) / float.Parse(txtVfRight.Text);
+                                txtURight.Text = u1.ToString("F2");
                                 string U1 = IntervalU(u1);
-                                float vc1 = float.Parse(textBox9.Text) / float.Parse(textBox7.Text);
-                                textBox8.Text = vc1.ToString("F2");
+                                float vc1 = float.Parse(txtQ15eRight.Text) / float.Parse(txtQmaxRight.Text);
+                                txtVcRight.Text = vc1.ToString("F2");
                                 string LOS1 = Interval(vc1);
-                                textBox2.Text = LOS1 + U1;
+                                txtLosRight.Text = LOS1 + U1;
 
                                 break;
 

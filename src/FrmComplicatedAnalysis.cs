@@ -230,97 +230,97 @@ namespace PELVELIN
             #region datagridview
             // Only the last row of each traffic grid goes into the report. A cell left null is
             // skipped, which leaves its marker empty in the report.
-            if (dgv601.Rows.Count > 0)
+            if (dgvTrafficLeft.Rows.Count > 0)
             {
-                if (dgv601.Rows[dgv601.Rows.Count - 1].Cells[1].Value != null)
+                if (dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[1].Value != null)
                 {
                     // double.Parse uses the current culture and throws on text that is not a
                     // number. The value is parsed and turned back into text so the report shows
                     // its normal numeric form, for example "0.50" becomes "0.5".
-                    double tempVPH1 = double.Parse(dgv601.Rows[dgv601.Rows.Count - 1].Cells[1].Value.ToString());
+                    double tempVPH1 = double.Parse(dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[1].Value.ToString());
                     tempStr = @"id=""avph1"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, tempVPH1.ToString());
                 }
-                if (dgv601.Rows[dgv601.Rows.Count - 1].Cells[2].Value != null)
+                if (dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[2].Value != null)
                 {
-                    double tempsmallCarRate1 = double.Parse(dgv601.Rows[dgv601.Rows.Count - 1].Cells[2].Value.ToString());
+                    double tempsmallCarRate1 = double.Parse(dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[2].Value.ToString());
                     tempStr = @"id=""asmallCarRate1"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, tempsmallCarRate1.ToString());
                 }
-                if (dgv601.Rows[dgv601.Rows.Count - 1].Cells[3].Value !=null)
+                if (dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[3].Value !=null)
                 {
-                    double tempmotorcycleRate1 = double.Parse(dgv601.Rows[dgv601.Rows.Count - 1].Cells[3].Value.ToString());
+                    double tempmotorcycleRate1 = double.Parse(dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[3].Value.ToString());
                     tempStr = @"id=""amotorcycleRate1"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, tempmotorcycleRate1.ToString());
                 }
-                if (dgv601.Rows[dgv601.Rows.Count - 1].Cells[4].Value != null)
+                if (dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[4].Value != null)
                 {
-                    double temptourRate1 = double.Parse(dgv601.Rows[dgv601.Rows.Count - 1].Cells[4].Value.ToString());
+                    double temptourRate1 = double.Parse(dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[4].Value.ToString());
                     tempStr = @"id=""atourRate1"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, temptourRate1.ToString());
                 }
-                if (dgv601.Rows[dgv601.Rows.Count - 1].Cells[5].Value != null)
+                if (dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[5].Value != null)
                 {
-                    double temptruckRate1 = double.Parse(dgv601.Rows[dgv601.Rows.Count - 1].Cells[5].Value.ToString());
+                    double temptruckRate1 = double.Parse(dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[5].Value.ToString());
                     tempStr = @"id=""atruckRate1"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, temptruckRate1.ToString());
                 }
-                if (dgv601.Rows[dgv601.Rows.Count - 1].Cells[6].Value != null)
+                if (dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[6].Value != null)
                 {
-                    double tempsemiTrailerRate1 = double.Parse(dgv601.Rows[dgv601.Rows.Count - 1].Cells[6].Value.ToString());
+                    double tempsemiTrailerRate1 = double.Parse(dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[6].Value.ToString());
                     tempStr = @"id=""asemiTrailerRate1"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, tempsemiTrailerRate1.ToString());
                 }
-                if (dgv601.Rows[dgv601.Rows.Count - 1].Cells[7].Value != null)
+                if (dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[7].Value != null)
                 {
-                    double temptrailerRate1 = double.Parse(dgv601.Rows[dgv601.Rows.Count - 1].Cells[7].Value.ToString());
+                    double temptrailerRate1 = double.Parse(dgvTrafficLeft.Rows[dgvTrafficLeft.Rows.Count - 1].Cells[7].Value.ToString());
                     tempStr = @"id=""atrailerRate1"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, temptrailerRate1.ToString());
                 }
             }
-            // The second direction's traffic grid, filled the same way as dgv601, but into the
+            // The second direction's traffic grid, filled the same way as dgvTrafficLeft, but into the
             // markers ending in 2.
-            if (dgv602.Rows.Count > 0)
+            if (dgvTrafficRight.Rows.Count > 0)
             {
-                if (dgv602.Rows[dgv602.Rows.Count - 1].Cells[1].Value != null)
+                if (dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[1].Value != null)
                 {
-                    double tempVPH2 = double.Parse(dgv602.Rows[dgv602.Rows.Count - 1].Cells[1].Value.ToString());
+                    double tempVPH2 = double.Parse(dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[1].Value.ToString());
                     tempStr = @"id=""avph2"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, tempVPH2.ToString());
                 }
-                if (dgv602.Rows[dgv602.Rows.Count - 1].Cells[2].Value != null)
+                if (dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[2].Value != null)
                 {
-                    double tempsmallCarRate2 = double.Parse(dgv602.Rows[dgv602.Rows.Count - 1].Cells[2].Value.ToString());
+                    double tempsmallCarRate2 = double.Parse(dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[2].Value.ToString());
                     tempStr = @"id=""asmallCarRate2"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, tempsmallCarRate2.ToString());
                 }
-                if (dgv602.Rows[dgv602.Rows.Count - 1].Cells[3].Value != null)
+                if (dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[3].Value != null)
                 {
-                    double tempmotorcycleRate2 = double.Parse(dgv602.Rows[dgv602.Rows.Count - 1].Cells[3].Value.ToString());
+                    double tempmotorcycleRate2 = double.Parse(dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[3].Value.ToString());
                     tempStr = @"id=""amotorcycleRate2"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, tempmotorcycleRate2.ToString());
                 }
-                if (dgv602.Rows[dgv602.Rows.Count - 1].Cells[4].Value != null)
+                if (dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[4].Value != null)
                 {
-                    double temptourRate2 = double.Parse(dgv602.Rows[dgv602.Rows.Count - 1].Cells[4].Value.ToString());
+                    double temptourRate2 = double.Parse(dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[4].Value.ToString());
                     tempStr = @"id=""atourRate2"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, temptourRate2.ToString());
                 }
-                if (dgv602.Rows[dgv602.Rows.Count - 1].Cells[5].Value != null)
+                if (dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[5].Value != null)
                 {
-                    double temptruckRate2 = double.Parse(dgv602.Rows[dgv602.Rows.Count - 1].Cells[5].Value.ToString());
+                    double temptruckRate2 = double.Parse(dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[5].Value.ToString());
                     tempStr = @"id=""atruckRate2"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, temptruckRate2.ToString());
                 }
-                if (dgv602.Rows[dgv602.Rows.Count - 1].Cells[6].Value != null)
+                if (dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[6].Value != null)
                 {
-                    double tempsemiTrailerRate2 = double.Parse(dgv602.Rows[dgv602.Rows.Count - 1].Cells[6].Value.ToString());
+                    double tempsemiTrailerRate2 = double.Parse(dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[6].Value.ToString());
                     tempStr = @"id=""asemiTrailerRate2"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, tempsemiTrailerRate2.ToString());
                 }
-                if (dgv602.Rows[dgv602.Rows.Count - 1].Cells[7].Value != null)
+                if (dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[7].Value != null)
                 {
-                    double temptrailerRate2 = double.Parse(dgv602.Rows[dgv602.Rows.Count - 1].Cells[7].Value.ToString());
+                    double temptrailerRate2 = double.Parse(dgvTrafficRight.Rows[dgvTrafficRight.Rows.Count - 1].Cells[7].Value.ToString());
                     tempStr = @"id=""atrailerRate2"">";
                     sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, temptrailerRate2.ToString());
                 }
@@ -397,60 +397,60 @@ namespace PELVELIN
             if (userUICulture != "zh-TW")
             {
                 tempStr = @"id=""aBox3"">";
-                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox3.Text + " kph");
+                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtVfRight.Text + " kph");
             }
             else
             {
                 tempStr = @"id=""aBox3"">";
-                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox3.Text + " 公里/小時");
+                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtVfRight.Text + " 公里/小時");
             }
             if (userUICulture != "zh-TW")
             {
                 tempStr = @"id=""aBox5"">";
-                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox5.Text + " kph");
+                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtVRight.Text + " kph");
             }
             else
             {
                 tempStr = @"id=""aBox5"">";
-                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox5.Text + " 公里/小時");
+                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtVRight.Text + " 公里/小時");
             }
             if (userUICulture != "zh-TW")
             {
                 tempStr = @"id=""aBox7"">";
-                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox7.Text + " vph");
+                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtQmaxRight.Text + " vph");
             }
             else
             {
                 tempStr = @"id=""aBox7"">";
-                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox7.Text + " 車輛數/小時");
+                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtQmaxRight.Text + " 車輛數/小時");
             }
             if (userUICulture != "zh-TW")
             {
                 tempStr = @"id=""aBox4"">";
-                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox4.Text + " kph");
+                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtURight.Text + " kph");
             }
             else
             {
                 tempStr = @"id=""aBox4"">";
-                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox4.Text + " 公里/小時");
+                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtURight.Text + " 公里/小時");
             }
             if (userUICulture != "zh-TW")
             {
                 tempStr = @"id=""aBox9"">";
-                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox9.Text + " vph");
+                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtQ15eRight.Text + " vph");
             }
             else
             {
                 tempStr = @"id=""aBox9"">";
-                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox9.Text + " 車輛數/小時");
+                sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtQ15eRight.Text + " 車輛數/小時");
             }
 
 
             // These two result boxes are written without a unit, unlike the other result boxes.
             tempStr = @"id=""aBox2"">";
-            sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox2.Text);
+            sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtLosRight.Text);
             tempStr = @"id=""aBox8"">";
-            sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, textBox8.Text);
+            sTemp = sTemp.Insert(sTemp.IndexOf(tempStr) + tempStr.Length, txtVcRight.Text);
             #endregion
             path = SysFuns.ModuleDataPath(SysFuns.THCSModules.PELVELIN);
             // Creates the data folder on first use so the StreamWriter below can open its file.
@@ -523,12 +523,12 @@ namespace PELVELIN
                 // BindHtml later uses "PELVELIN" as the report name.
                 Text = "PELVELIN";
                 setting = new Setting(4, 2, 600, 3600);
-                setting601And602GridViews();
+                SetTrafficGridViews();
                 // The group heights are the 100% sizes, scaled by the same DPI percentage as the
                 // form.
                 grpCarLaneRatio.Height = 135 * intPercent / 100;
                 grpResult.Height = 450 * intPercent / 100;
-                panel6.Height = 558 * intPercent / 100;
+                panelTraffic.Height = 558 * intPercent / 100;
                 // The second chart series starts hidden for a new analysis.
                 chart1.Series[1].Enabled = false;
 
@@ -688,7 +688,7 @@ namespace PELVELIN
         /// Opens the simulation settings. Once a setting exists, the dialog is seeded with it and
         /// with the current detectors.
         /// </summary>
-        private void button13_Click(object sender, EventArgs e)
+        private void btnSimulationSetting_Click(object sender, EventArgs e)
         {
             SimulationSetting fs;
             if (setting == null)

@@ -60,7 +60,7 @@ namespace PELVELIN
             parent.setting = new Setting((double)nudRun.Value, (double)nudP.Value, (double)nudWarm.Value, (double)nudDur.Value);
             parent.detectors = newDetectors;
             // The traffic grids have one row per period, so they are rebuilt when nP changes.
-            if (parent.setting.nP != oldP) parent.setting601And602GridViews();
+            if (parent.setting.nP != oldP) parent.SetTrafficGridViews();
             Close();
         }
     }

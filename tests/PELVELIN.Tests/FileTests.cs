@@ -93,9 +93,9 @@ namespace PELVELIN.Tests
                 frm.prohibitChangeLeft = new List<ProhibitChange> { new ProhibitChange(LaneType.Lane1, 0.5, 3, 8) };
                 frm.prohibitChangeRight = new List<ProhibitChange> { new ProhibitChange(LaneType.Lane4, 0.7, 4, 9) };
                 string[][] cells = { new[] { "1200", "60", "20", "5", "10", "3", "2" }, new[] { "1500", "55", "25", "4", "11", "3", "2" } };
-                foreach (string grid in new[] { "dgv601", "dgv602" })
+                foreach (string grid in new[] { "dgvTrafficLeft", "dgvTrafficRight" })
                     for (int r = 0; r < 2; r++)
-                        for (int c = 0; c < 7; c++) C<DataGridView>(frm, grid).Rows[r].Cells[c + 1].Value = grid == "dgv601" ? cells[r][c] : cells[1 - r][c];
+                        for (int c = 0; c < 7; c++) C<DataGridView>(frm, grid).Rows[r].Cells[c + 1].Value = grid == "dgvTrafficLeft" ? cells[r][c] : cells[1 - r][c];
                 string path = Path.Combine(dir, "full.pel");
 
                 FrmComplicatedAnalysis opened = null;
@@ -129,13 +129,13 @@ namespace PELVELIN.Tests
                 Assert.Equal(CarType.SemiTrailer, Assert.Single(opened.prohibitedVehiclesRight).carType1);
                 Assert.Equal(0.5, Assert.Single(opened.prohibitChangeLeft).separationWidth);
                 Assert.Equal(9, Assert.Single(opened.prohibitChangeRight).endPoint);
-                foreach (string grid in new[] { "dgv601", "dgv602" })
+                foreach (string grid in new[] { "dgvTrafficLeft", "dgvTrafficRight" })
                 {
                     DataGridView dgv = C<DataGridView>(opened, grid);
                     Assert.Equal(2, dgv.Rows.Count);
                     for (int r = 0; r < 2; r++)
                         for (int c = 0; c < 7; c++)
-                            Assert.Equal(grid == "dgv601" ? cells[r][c] : cells[1 - r][c], Convert.ToString(dgv.Rows[r].Cells[c + 1].Value));
+                            Assert.Equal(grid == "dgvTrafficLeft" ? cells[r][c] : cells[1 - r][c], Convert.ToString(dgv.Rows[r].Cells[c + 1].Value));
                 }
                 Assert.Equal(new[] { 6.0, 2, 1200 }, new[] { opened.setting.nRun, opened.setting.nP, opened.setting.warm });
             });

@@ -20,7 +20,7 @@ namespace PELVELIN.Tests
             Ui.WithAnalysis((main, frm) =>
             {
                 Assert.Equal(new[] { 4.0, 2, 600, 3600 }, new[] { frm.setting.nRun, frm.setting.nP, frm.setting.warm, frm.setting.dur });
-                foreach (string grid in new[] { "dgv601", "dgv602" })
+                foreach (string grid in new[] { "dgvTrafficLeft", "dgvTrafficRight" })
                 {
                     DataGridView dgv = C<DataGridView>(frm, grid);
                     Assert.Equal(2, dgv.Rows.Count);
@@ -33,7 +33,7 @@ namespace PELVELIN.Tests
                     Assert.Equal("60", C<ComboBox>(frm, cbo).SelectedItem);
                 }
                 Assert.False(C<CheckBox>(frm, "chkRightTurnOn").Checked);
-                Assert.False(C<GroupBox>(frm, "groupBox2").Enabled);
+                Assert.False(C<GroupBox>(frm, "grpRight").Enabled);
                 Assert.False(C<System.Windows.Forms.DataVisualization.Charting.Chart>(frm, "chart1").Series[1].Enabled);
                 Assert.Equal(2, frm.RightTurnOn);
             });
@@ -90,30 +90,30 @@ namespace PELVELIN.Tests
             Ui.WithAnalysis((main, frm) =>
             {
                 CheckBox chk = C<CheckBox>(frm, "chkRightTurnOn");
-                DataGridView dgv602 = C<DataGridView>(frm, "dgv602");
+                DataGridView dgvTrafficRight = C<DataGridView>(frm, "dgvTrafficRight");
                 var chart = C<System.Windows.Forms.DataVisualization.Charting.Chart>(frm, "chart1");
 
                 chk.Checked = true;
-                Assert.True(C<GroupBox>(frm, "groupBox2").Enabled);
-                Assert.True(dgv602.Visible);
-                Assert.True(C<Label>(frm, "label42").Visible);
-                Assert.True(C<GroupBox>(frm, "groupBox5").Visible);
+                Assert.True(C<GroupBox>(frm, "grpRight").Enabled);
+                Assert.True(dgvTrafficRight.Visible);
+                Assert.True(C<Label>(frm, "lblTrafficRight").Visible);
+                Assert.True(C<GroupBox>(frm, "grpResultRight").Visible);
                 Assert.True(chart.Series[1].Enabled);
                 Assert.Equal(1, frm.RightTurnOn);
 
                 NumericUpDown nfast = C<NumericUpDown>(frm, "nudNfastRight");
                 nfast.Value = 4;
                 frm.shortLanesRight.Add(Bay());
-                dgv602.Rows[1].Cells[1].Value = "1500";
+                dgvTrafficRight.Rows[1].Cells[1].Value = "1500";
                 frm.setting.nP = 3;
 
                 chk.Checked = false;
                 Assert.Equal(2m, nfast.Value);
                 Assert.Empty(frm.shortLanesRight);
-                Assert.Equal(3, dgv602.Rows.Count);
-                Assert.Equal("Warm-up", dgv602.Rows[0].Cells[0].Value);
-                Assert.Null(dgv602.Rows[1].Cells[1].Value);
-                Assert.False(dgv602.Visible);
+                Assert.Equal(3, dgvTrafficRight.Rows.Count);
+                Assert.Equal("Warm-up", dgvTrafficRight.Rows[0].Cells[0].Value);
+                Assert.Null(dgvTrafficRight.Rows[1].Cells[1].Value);
+                Assert.False(dgvTrafficRight.Visible);
                 Assert.False(chart.Series[1].Enabled);
                 Assert.Equal(2, frm.RightTurnOn);
             });
@@ -124,7 +124,7 @@ namespace PELVELIN.Tests
         {
             Ui.WithAnalysis((main, frm) =>
             {
-                List<string> messages = Ui.Modal(() => Ui.Click(frm, "button13_Click", "button13"), dialog =>
+                List<string> messages = Ui.Modal(() => Ui.Click(frm, "btnSimulationSetting_Click", "btnSimulationSetting"), dialog =>
                 {
                     Assert.IsType<SimulationSetting>(dialog);
                     C<NumericUpDown>(dialog, "nudP").Value = 3;
@@ -133,8 +133,8 @@ namespace PELVELIN.Tests
                 });
                 Assert.Empty(messages);
                 Assert.Equal(3, frm.setting.nP);
-                Assert.Equal(3, C<DataGridView>(frm, "dgv601").Rows.Count);
-                Assert.Equal(3, C<DataGridView>(frm, "dgv602").Rows.Count);
+                Assert.Equal(3, C<DataGridView>(frm, "dgvTrafficLeft").Rows.Count);
+                Assert.Equal(3, C<DataGridView>(frm, "dgvTrafficRight").Rows.Count);
                 Assert.Equal(150.5, Assert.Single(frm.detectors).distance);
             });
         }
@@ -147,7 +147,7 @@ namespace PELVELIN.Tests
                 frm.AnalysisList.Add(new List<string> { "1200", "1200" });
                 frm.AnalysisList.Add(new List<string> { "900", "900", "800", "800" });
                 List<string[]> rows = null;
-                Ui.Modal(() => Ui.Click(frm, "button1_Click", "button1"), dialog =>
+                Ui.Modal(() => Ui.Click(frm, "btnAnalysisList_Click", "btnAnalysisList"), dialog =>
                 {
                     rows = C<DataGridView>(dialog, "dgvList").Rows.Cast<DataGridViewRow>()
                         .Select(r => r.Cells.Cast<DataGridViewCell>().Select(c => Convert.ToString(c.Value)).ToArray()).ToList();

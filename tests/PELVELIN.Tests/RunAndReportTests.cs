@@ -35,7 +35,7 @@ namespace PELVELIN.Tests
             {
                 string image = Path.Combine(SysFuns.ModuleDataPath(SysFuns.THCSModules.PELVELIN), "PELVELIN.jpg");
                 File.Delete(image);
-                FillTraffic(Ui.Get<DataGridView>(frm, "dgv601"), "600");
+                FillTraffic(Ui.Get<DataGridView>(frm, "dgvTrafficLeft"), "600");
                 Run(frm);
                 Assert.Equal("600", Ui.Get<TextBox>(frm, "txtQ15e").Text);
                 Assert.Equal(2 * 1629, Number(frm, "txtQmax")); // 60 kph: v1 = 67, formula_2_cap gives 1629 a lane
@@ -44,7 +44,7 @@ namespace PELVELIN.Tests
                 Assert.Equal(System.Math.Round(600.0 / 3258, 2), vc);
                 Assert.StartsWith("A", Ui.Get<TextBox>(frm, "txtLos").Text);
 
-                FillTraffic(Ui.Get<DataGridView>(frm, "dgv601"), "2800");
+                FillTraffic(Ui.Get<DataGridView>(frm, "dgvTrafficLeft"), "2800");
                 Run(frm);
                 Assert.True(Number(frm, "txtVc") > vc, "vc");
                 Assert.True(Number(frm, "txtV") < speed, "speed " + speed + " " + Number(frm, "txtV"));
@@ -62,15 +62,15 @@ namespace PELVELIN.Tests
             {
                 Ui.Get<CheckBox>(frm, "chkRightTurnOn").Checked = true;
                 Ui.Get<NumericUpDown>(frm, "nudNfastRight").Value = 3;
-                FillTraffic(Ui.Get<DataGridView>(frm, "dgv601"), "900");
-                FillTraffic(Ui.Get<DataGridView>(frm, "dgv602"), "1500");
+                FillTraffic(Ui.Get<DataGridView>(frm, "dgvTrafficLeft"), "900");
+                FillTraffic(Ui.Get<DataGridView>(frm, "dgvTrafficRight"), "1500");
                 Run(frm);
                 Assert.Equal(new[] { "900", "900", "1500", "1500" }, frm.AnalysisList[0]);
-                Assert.Equal("1500", Ui.Get<TextBox>(frm, "textBox9").Text);
-                Assert.Equal(3 * 1599, Number(frm, "textBox7")); // 3 lanes: formula_3_cap at v1 = 67
-                Assert.Equal(System.Math.Round(1500.0 / 4797, 2), Number(frm, "textBox8"));
-                Assert.True(Number(frm, "textBox3") >= Number(frm, "textBox5"));
-                Assert.NotEqual("", Ui.Get<TextBox>(frm, "textBox2").Text);
+                Assert.Equal("1500", Ui.Get<TextBox>(frm, "txtQ15eRight").Text);
+                Assert.Equal(3 * 1599, Number(frm, "txtQmaxRight")); // 3 lanes: formula_3_cap at v1 = 67
+                Assert.Equal(System.Math.Round(1500.0 / 4797, 2), Number(frm, "txtVcRight"));
+                Assert.True(Number(frm, "txtVfRight") >= Number(frm, "txtVRight"));
+                Assert.NotEqual("", Ui.Get<TextBox>(frm, "txtLosRight").Text);
                 Assert.Single(Ui.Get<Chart>(frm, "chart1").Series[1].Points);
             });
         }
@@ -82,7 +82,7 @@ namespace PELVELIN.Tests
             {
                 Ui.Get<TextBox>(frm, "txtPeople").Text = "Lin";
                 Ui.Get<NumericUpDown>(frm, "nudAlenLeft").Value = 2.5M;
-                FillTraffic(Ui.Get<DataGridView>(frm, "dgv601"), "700");
+                FillTraffic(Ui.Get<DataGridView>(frm, "dgvTrafficLeft"), "700");
                 Run(frm);
                 TabControl tabs = Ui.Get<TabControl>(frm, "tabs");
                 tabs.SelectedTab = Ui.Get<TabPage>(frm, "tabReport");

@@ -19,17 +19,17 @@ namespace PELVELIN.Tests
             Ui.WithAnalysis((main, frm) =>
             {
                 var flow = Editing(1, 1, "10000");
-                var messages = Ui.Modal(() => Ui.Call(frm, "dgv601_CellValidating", null, flow));
+                var messages = Ui.Modal(() => Ui.Call(frm, "dgvTrafficLeft_CellValidating", null, flow));
                 Assert.True(flow.Cancel);
                 Assert.Contains("1 to 9999", Assert.Single(messages));
 
                 var mix = Editing(4, 0, "101");
-                messages = Ui.Modal(() => Ui.Call(frm, "dgv602_CellValidating", null, mix));
+                messages = Ui.Modal(() => Ui.Call(frm, "dgvTrafficRight_CellValidating", null, mix));
                 Assert.True(mix.Cancel);
                 Assert.Contains("% of every vehicle type", Assert.Single(messages));
 
                 var good = Editing(1, 0, "1200");
-                Assert.Empty(Ui.Modal(() => Ui.Call(frm, "dgv601_CellValidating", null, good)));
+                Assert.Empty(Ui.Modal(() => Ui.Call(frm, "dgvTrafficLeft_CellValidating", null, good)));
                 Assert.False(good.Cancel);
             });
         }
