@@ -133,7 +133,7 @@ namespace PELVELIN
                         shortLanesLeft = listShortLanes;
                     }
                     //讀取Elevation屬性參數
-                    Elevation _elevationLeft;
+                    Elevation _elevation;
                     // Elevation and slope share the slopeLeft element and the same start{i} names.
                     // A file holding both kinds reads its start points from the same nodes for
                     // both lists.
@@ -150,8 +150,8 @@ namespace PELVELIN
                         {
                             double startPoint = double.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/slopeLeft/start" + i).InnerText);
                             double elevation = double.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/slopeLeft/elevation" + i).InnerText);
-                            _elevationLeft = new Elevation(startPoint, elevation);
-                            listElevation.Add(_elevationLeft);
+                            _elevation = new Elevation(startPoint, elevation);
+                            listElevation.Add(_elevation);
                         }
                         elevationLeft = listElevation;
                     }
@@ -176,8 +176,8 @@ namespace PELVELIN
                         slopeLeft = listSlope;
                     }
                     //讀取flatCurveLeft屬性參數
-                    FlatCurve flatCurveL;
-                    List<FlatCurve> flatCurvequencyLst = new List<FlatCurve>();
+                    FlatCurve flatCurve;
+                    List<FlatCurve> flatCurveLst = new List<FlatCurve>();
                     int lfCl = int.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/flatCurveLeft/fCLeft").InnerText);
                     if (lfCl > 0)
                     {
@@ -191,16 +191,16 @@ namespace PELVELIN
                             // every other value becomes Outside.
                             if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/flatCurveLeft/dependentLanePosition" + i).InnerText == "Inside")
                             {
-                                flatCurveL = new FlatCurve(DependentLanePosition.Inside, startPoint, endPoint, curvatureRadius, superelevationRate);
+                                flatCurve = new FlatCurve(DependentLanePosition.Inside, startPoint, endPoint, curvatureRadius, superelevationRate);
                             }
                             else
                             {
-                                flatCurveL = new FlatCurve(DependentLanePosition.Outside, startPoint, endPoint, curvatureRadius, superelevationRate);
+                                flatCurve = new FlatCurve(DependentLanePosition.Outside, startPoint, endPoint, curvatureRadius, superelevationRate);
                             }
-                            flatCurvequencyLst.Add(flatCurveL);
+                            flatCurveLst.Add(flatCurve);
                         }
 
-                        flatCurveLeft = flatCurvequencyLst;
+                        flatCurveLeft = flatCurveLst;
                     }
                     //讀取ReservedLane屬性參數
                     ReservedLane reservedLane;
@@ -378,15 +378,13 @@ namespace PELVELIN
                         {
                             double startPoint = double.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/slopeRight/start" + i).InnerText);
                             double elevation = double.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/slopeRight/elevation" + i).InnerText);
-                            // This reuses the left-side local variable only as a temporary. The
-                            // item goes into eleRight.
-                            _elevationLeft = new Elevation(startPoint, elevation);
-                            eleRight.Add(_elevationLeft);
+                            _elevation = new Elevation(startPoint, elevation);
+                            eleRight.Add(_elevation);
                         }
                         elevationRight = eleRight;
                     }
                     //讀取SlopeRight屬性參數
-                    List<Slope> eleSlope = new List<Slope>();
+                    List<Slope> slopeRightLst = new List<Slope>();
                     // This shares the start{i} names with the right-side elevation entries, in the
                     // same way as on the left.
                     int lSR = int.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/slopeRight/sRight").InnerText);
@@ -399,10 +397,10 @@ namespace PELVELIN
                             double endPoint = double.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/slopeRight/end" + i).InnerText);
                             double sRight = double.Parse(XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/slopeRight/slope" + i).InnerText);
                             slop = new Slope(startPoint, endPoint, sRight);
-                            eleSlope.Add(slop);
+                            slopeRightLst.Add(slop);
                         }
 
-                        slopeRight = eleSlope;
+                        slopeRight = slopeRightLst;
                     }
                     //讀取FlatCurveRight屬性參數
                     List<FlatCurve> flatCurveRightLst = new List<FlatCurve>();
@@ -418,15 +416,13 @@ namespace PELVELIN
                             // Anything other than exactly "Inside" becomes Outside.
                             if (XmlDoc.SelectSingleNode(@"/THCS_PELVELIN/AnalysisData/flatCurveRight/dependentLanePosition" + i).InnerText == "Inside")
                             {
-                                // The flatCurveL variable is reused for the right side. Only the
-                                // list it is added to differs.
-                                flatCurveL = new FlatCurve(DependentLanePosition.Inside, startPoint, endPoint, curvatureRadius, superelevationRate);
+                                flatCurve = new FlatCurve(DependentLanePosition.Inside, startPoint, endPoint, curvatureRadius, superelevationRate);
                             }
                             else
                             {
-                                flatCurveL = new FlatCurve(DependentLanePosition.Outside, startPoint, endPoint, curvatureRadius, superelevationRate);
+                                flatCurve = new FlatCurve(DependentLanePosition.Outside, startPoint, endPoint, curvatureRadius, superelevationRate);
                             }
-                            flatCurveRightLst.Add(flatCurveL);
+                            flatCurveRightLst.Add(flatCurve);
                         }
 
                         flatCurveRight = flatCurveRightLst;

@@ -178,7 +178,7 @@ namespace PELVELIN
 
         private List<string> Change_RunEXE(string input1)
         {
-            string outputbuffer = txtNormalization();
+            string outputbuffer = ReadNormalizedOutput();
 
             string pattern = "[\\-\\w\\.]+";
             Regex reg = new Regex(pattern, RegexOptions.IgnoreCase);
@@ -230,9 +230,7 @@ namespace PELVELIN
             #endregion
 
             #region  執行htss算結果的.exe
-            List<string> Data = new List<string>();
-
-            Data = RunEXE(input1);
+            List<string> Data = RunEXE(input1);
             #endregion
 
             return Data;
@@ -241,7 +239,7 @@ namespace PELVELIN
 
         private List<string> Change_RunEXE(string input1, string input2)
         {
-            string outputbuffer = txtNormalization();
+            string outputbuffer = ReadNormalizedOutput();
 
             string pattern = "[\\-\\w\\.]+";
             Regex reg = new Regex(pattern, RegexOptions.IgnoreCase);
@@ -306,9 +304,7 @@ namespace PELVELIN
             #endregion
 
             #region  執行htss算結果的.exe
-            List<string> Data = new List<string>();
-
-            Data = RunEXE(input1,input2);
+            List<string> Data = RunEXE(input1,input2);
             #endregion
 
             return Data;
@@ -378,8 +374,8 @@ namespace PELVELIN
         #region HTSS 執行檔
         private List<string> RunEXE(string InputFlow1)
         {
-            string k = "";
-            List<string> k1 = new List<string>();
+            string outputFlow1 = "";
+            List<string> results = new List<string>();
             string path = THCSCommon.SysFuns.userAppPath + "\\HTSS_PELVELIN.exe";
             if (File.Exists(path))
             {
@@ -406,7 +402,7 @@ namespace PELVELIN
                 #region 產生輸出檔案到同一個txt檔中
                 // The simulator writes its results to Htssout.txt. The file is read only after the
                 // process has exited, so the run is finished before parsing starts.
-                string outputbuffer = txtNormalization();
+                string outputbuffer = ReadNormalizedOutput();
                 #endregion
                 string pattern = "[\\-\\w\\.]+";
                 Regex reg = new Regex(pattern, RegexOptions.IgnoreCase);
@@ -421,9 +417,9 @@ namespace PELVELIN
                         // here.
                         if (matches[j].Value == "STATISTICS" && matches[j - 1].Value == "LINK")
                         {
-                            k = matches[j + 24].Value;
-                            k1.Add(InputFlow1);
-                            k1.Add(double.Parse(k).ToString());
+                            outputFlow1 = matches[j + 24].Value;
+                            results.Add(InputFlow1);
+                            results.Add(double.Parse(outputFlow1).ToString());
                         }
                         // The speed figures are read only when N is 51. The 18th and 19th tokens
                         // after "AVERAGE SPEED" are taken as free speed and actual speed, and
@@ -453,23 +449,23 @@ namespace PELVELIN
                         // after a found flow.
                         if (j == matches.Count - 1)
                         {
-                            k1.Add("Error");
+                            results.Add("Error");
                             break;
                         }
                     }
                 }
                 else
                 {
-                    k1.Add("Error");
+                    results.Add("Error");
                 }
             }
-            return k1;
+            return results;
         }
         private List<string> RunEXE(string InputFlow1,string InputFlow2)
         {
-            string k = "";
-            string k2 = "";
-            List<string> k1 = new List<string>();
+            string outputFlow1 = "";
+            string outputFlow2 = "";
+            List<string> results = new List<string>();
             string path = THCSCommon.SysFuns.userAppPath + "\\HTSS_PELVELIN.exe";
             if (File.Exists(path))
             {
@@ -492,7 +488,7 @@ namespace PELVELIN
                 proc.WaitForExit();
                 proc.Close();
                 #region 產生輸出檔案到同一個txt檔中
-                string outputbuffer = txtNormalization();
+                string outputbuffer = ReadNormalizedOutput();
                 #endregion
                 string pattern = "[\\-\\w\\.]+";
                 Regex reg = new Regex(pattern, RegexOptions.IgnoreCase);
@@ -504,26 +500,26 @@ namespace PELVELIN
                     {
                         if (matches[j].Value == "STATISTICS" && matches[j - 1].Value == "LINK")
                         {
-                            k = matches[j + 24].Value;
-                            k1.Add(InputFlow1);
-                            k1.Add(double.Parse(k).ToString());
+                            outputFlow1 = matches[j + 24].Value;
+                            results.Add(InputFlow1);
+                            results.Add(double.Parse(outputFlow1).ToString());
                             // The offset of the second flow depends on ReportingSituation: 53, 62
                             // or 71 tokens after the heading for cases 2 to 4. Any other value
-                            // leaves k2 empty, and double.Parse then throws.
+                            // leaves outputFlow2 empty, and double.Parse then throws.
                             switch (ReportingSituation)
                             {
                                 case 2:
-                                    k2 = matches[j + 53].Value;
+                                    outputFlow2 = matches[j + 53].Value;
                                     break;
                                 case 3:
-                                    k2 = matches[j + 62].Value;
+                                    outputFlow2 = matches[j + 62].Value;
                                     break;
                                 case 4:
-                                    k2 = matches[j + 71].Value;
+                                    outputFlow2 = matches[j + 71].Value;
                                     break;
                             }
-                            k1.Add(InputFlow2);
-                            k1.Add(double.Parse(k2).ToString());
+                            results.Add(InputFlow2);
+                            results.Add(double.Parse(outputFlow2).ToString());
                         }
                         if (N == 51)
                         {
@@ -558,17 +554,17 @@ namespace PELVELIN
                         }
                         if (j == matches.Count - 1)
                         {
-                            k1.Add("Error");
+                            results.Add("Error");
                             break;
                         }
                     }
                 }
                 else
                 {
-                    k1.Add("Error");
+                    results.Add("Error");
                 }
             }
-            return k1;
+            return results;
         }
         #endregion
 
@@ -640,7 +636,7 @@ namespace PELVELIN
         #endregion
 
         #region 讀htssout檔並做文字編修
-        private string txtNormalization()
+        private string ReadNormalizedOutput()
         {
            
             #region 空格、空白行拿掉
