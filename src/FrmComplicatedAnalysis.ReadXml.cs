@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Xml;
-using System.Resources;
-
-using DataGridViewNumericUpDownElements;
-using Microsoft.VisualBasic;
 using THCSCommon;
 namespace PELVELIN
 {
@@ -306,11 +302,11 @@ namespace PELVELIN
                         // series.
                         chart1.Series[1].Enabled = false;
                         nudNfastRight.Value = 2;
-                        nudWidRight.Value = Convert.ToDecimal(3.5);
+                        nudWidRight.Value = 3.5M;
                         chkMotorcycleRight.Checked = false;
                         nudW2Right.Value = 0;
-                        nudShrRight.Value = Convert.ToDecimal(2.5);
-                        nudShlRight.Value = Convert.ToDecimal(2.5);
+                        nudShrRight.Value = 2.5M;
+                        nudShlRight.Value = 2.5M;
                         cboSpeedLimitRight.SelectedIndex = 0;
                         // Only these four right-side lists are cleared. Flat curves and the
                         // vehicle and lane-change restrictions are not cleared, and they may still

@@ -1,8 +1,6 @@
 using System;
-using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
-using System.Windows.Forms.DataVisualization.Charting;
 
 namespace PELVELIN
 {

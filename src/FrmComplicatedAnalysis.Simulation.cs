@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Text;
 using System.Linq;
 using System.Windows.Forms;
 using System.Globalization;
@@ -9,7 +8,6 @@ using System.Text.RegularExpressions;
 using System.Diagnostics;
 using System.Collections.Generic;
 using Ionic.Zip;
-using System.Linq.Expressions;
 
 namespace PELVELIN
 {
@@ -697,7 +695,7 @@ namespace PELVELIN
             if (chkMotorcycleLeft.Checked == true)
             {
                 nudW2Left.Enabled = true;
-                nudW2Left.Value = (decimal)2.5;
+                nudW2Left.Value = 2.5M;
             }
             else
             {
@@ -720,7 +718,7 @@ namespace PELVELIN
             if (chkMotorcycleRight.Checked == true)
             {
                 nudW2Right.Enabled = true;
-                nudW2Right.Value = (decimal)2.5;
+                nudW2Right.Value = 2.5M;
             }
             else
             {

@@ -3,12 +3,9 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using DataGridViewNumericUpDownElements;
 using System.Linq;
-using Microsoft.VisualBasic;
 using System.Threading;
 using THCSCommon;
-using Ionic.Zip;
 
 namespace PELVELIN
 {

@@ -1,7 +1,5 @@
-using DataGridViewNumericUpDownElements;
 using System;
 using System.Collections.Generic;
-using System.ComponentModel;
 using System.Linq;
 using System.Windows.Forms;
 
@@ -293,16 +291,16 @@ namespace PELVELIN
                         dgv2.Rows.Add();
                     }
 
-                    ((DataGridViewTextBoxCell)dgv1.Rows[count].Cells[0]).Value = revertlaneType(lane.laneType);
-                    ((DataGridViewTextBoxCell)dgv2.Rows[count].Cells[0]).Value = revertlaneType(lane.laneType);
+                    dgv1.Rows[count].Cells[0].Value = revertlaneType(lane.laneType);
+                    dgv2.Rows[count].Cells[0].Value = revertlaneType(lane.laneType);
                     // -1 marks a point that was never set. The cell keeps its existing value
                     // instead of showing -1.
-                    if (lane.startPoint != -1) ((DataGridViewNumericUpDownCell)dgv1.Rows[count].Cells[1]).Value = lane.startPoint;
-                    if (lane.endPoint != -1) ((DataGridViewNumericUpDownCell)dgv1.Rows[count].Cells[2]).Value = lane.endPoint;
-                    ((DataGridViewComboBoxCell)dgv1.Rows[count].Cells[3]).Value = revertcontrolWay(lane.controlWay);
-                    ((DataGridViewComboBoxCell)dgv1.Rows[count].Cells[4]).Value = revertcarType(lane.carType1);
-                    ((DataGridViewComboBoxCell)dgv1.Rows[count].Cells[5]).Value = revertcarType(lane.carType2);
-                    ((DataGridViewComboBoxCell)dgv1.Rows[count].Cells[6]).Value = revertcarType(lane.carType3);
+                    if (lane.startPoint != -1) dgv1.Rows[count].Cells[1].Value = lane.startPoint;
+                    if (lane.endPoint != -1) dgv1.Rows[count].Cells[2].Value = lane.endPoint;
+                    dgv1.Rows[count].Cells[3].Value = revertcontrolWay(lane.controlWay);
+                    dgv1.Rows[count].Cells[4].Value = revertcarType(lane.carType1);
+                    dgv1.Rows[count].Cells[5].Value = revertcarType(lane.carType2);
+                    dgv1.Rows[count].Cells[6].Value = revertcarType(lane.carType3);
 
                     count++;
                 }
@@ -318,11 +316,11 @@ namespace PELVELIN
             {
                 try
                 {
-                    if (vehicle.startPoint != -1) ((DataGridViewNumericUpDownCell)dgv2.Rows[cnt].Cells[1]).Value = vehicle.startPoint;
-                    if (vehicle.endPoint != -1) ((DataGridViewNumericUpDownCell)dgv2.Rows[cnt].Cells[2]).Value = vehicle.endPoint;
-                    ((DataGridViewComboBoxCell)dgv2.Rows[cnt].Cells[3]).Value = revertcarType(vehicle.carType1);
-                    ((DataGridViewComboBoxCell)dgv2.Rows[cnt].Cells[4]).Value = revertcarType(vehicle.carType2);
-                    ((DataGridViewComboBoxCell)dgv2.Rows[cnt].Cells[5]).Value = revertcarType(vehicle.carType3);
+                    if (vehicle.startPoint != -1) dgv2.Rows[cnt].Cells[1].Value = vehicle.startPoint;
+                    if (vehicle.endPoint != -1) dgv2.Rows[cnt].Cells[2].Value = vehicle.endPoint;
+                    dgv2.Rows[cnt].Cells[3].Value = revertcarType(vehicle.carType1);
+                    dgv2.Rows[cnt].Cells[4].Value = revertcarType(vehicle.carType2);
+                    dgv2.Rows[cnt].Cells[5].Value = revertcarType(vehicle.carType3);
 
                     cnt++;
                 }
@@ -568,12 +566,12 @@ namespace PELVELIN
             {
                 if (row.Cells[0].Value.ToString() == "機慢車道" || row.Cells[0].Value.ToString() == "Motor Lane")
                 {
-                    ((DataGridViewComboBoxCell)row.Cells[3]).Value = userUICulture == "zh-TW" ? "必須使用，其他車種不能進入" : "Exclusive Lane";
-                    ((DataGridViewComboBoxCell)row.Cells[4]).Value = userUICulture == "zh-TW" ? "機車" : "Motorcycle";
+                    row.Cells[3].Value = userUICulture == "zh-TW" ? "必須使用，其他車種不能進入" : "Exclusive Lane";
+                    row.Cells[4].Value = userUICulture == "zh-TW" ? "機車" : "Motorcycle";
                 }
                 else
                 {
-                    ((DataGridViewComboBoxCell)row.Cells[3]).Value = userUICulture == "zh-TW" ? "非專用道" : "Non-restricted Lane";
+                    row.Cells[3].Value = userUICulture == "zh-TW" ? "非專用道" : "Non-restricted Lane";
                 }
             }
 
@@ -610,26 +608,25 @@ namespace PELVELIN
             {
                 foreach (DataGridViewRow row in dgv1.Rows)
                 {
-                    LaneType lanetype = getLaneType(((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString());
+                    LaneType lanetype = getLaneType(row.Cells[0].Value.ToString());
                     // An empty point cell becomes -1, the same marker FillInDataToGridView skips
                     // when loading. A value that does not parse throws, and the outer catch
                     // reports it.
-                    double startPoint = ((DataGridViewTextBoxCell)row.Cells[1]).Value != null ? double.Parse(((DataGridViewTextBoxCell)row.Cells[1]).Value.ToString()) : -1;
-                    double endPoint = ((DataGridViewTextBoxCell)row.Cells[2]).Value != null ? double.Parse(((DataGridViewTextBoxCell)row.Cells[2]).Value.ToString()) : -1;
-                    ControlWay controlWay = getControlWay(((DataGridViewComboBoxCell)row.Cells[3]).Value.ToString());
-                    // An empty combo cell becomes the CarType enum's zero value through the cast
-                    // of 0. A selected label goes through getCarType, which maps unknown text to
-                    // NA.
-                    CarType carType1 = ((DataGridViewComboBoxCell)row.Cells[4]).Value != null ? (CarType)getCarType(((DataGridViewComboBoxCell)row.Cells[4]).Value.ToString()) : 0;
-                    CarType carType2 = ((DataGridViewComboBoxCell)row.Cells[5]).Value != null ? (CarType)getCarType(((DataGridViewComboBoxCell)row.Cells[5]).Value.ToString()) : 0;
-                    CarType carType3 = ((DataGridViewComboBoxCell)row.Cells[6]).Value != null ? (CarType)getCarType(((DataGridViewComboBoxCell)row.Cells[6]).Value.ToString()) : 0;
+                    double startPoint = row.Cells[1].Value != null ? double.Parse(row.Cells[1].Value.ToString()) : -1;
+                    double endPoint = row.Cells[2].Value != null ? double.Parse(row.Cells[2].Value.ToString()) : -1;
+                    ControlWay controlWay = getControlWay(row.Cells[3].Value.ToString());
+                    // An empty combo cell becomes NA. A selected label goes through getCarType, which
+                    // maps unknown text to NA too.
+                    CarType carType1 = row.Cells[4].Value != null ? getCarType(row.Cells[4].Value.ToString()) : CarType.NA;
+                    CarType carType2 = row.Cells[5].Value != null ? getCarType(row.Cells[5].Value.ToString()) : CarType.NA;
+                    CarType carType3 = row.Cells[6].Value != null ? getCarType(row.Cells[6].Value.ToString()) : CarType.NA;
 
                     if (row.Cells[0].Value.ToString() == "機慢車道" || row.Cells[0].Value.ToString() == "Motor Lane")
                     {
                         if (controlWay == ControlWay.D)
                         {
                             string For_Display = userUICulture == "zh-TW" ? "  不可選擇非專用車道" : " - Non-restricted Lane can not be selected.";
-                            MessageBox.Show("保留/專用車道設定：" + ((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + For_Display);
+                            MessageBox.Show("保留/專用車道設定：" + row.Cells[0].Value.ToString() + For_Display);
                             recovery();
                             return;
                         }
@@ -642,7 +639,7 @@ namespace PELVELIN
                         if (carType1 == carType2 || carType2 == carType3 || carType3 == carType1)
                         {
                             string For_Display = userUICulture == "zh-TW" ? "  使用車種重複" : " - Same Vehicle type is been selected.";
-                            MessageBox.Show("保留/專用車道設定：" + ((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + For_Display);
+                            MessageBox.Show("保留/專用車道設定：" + row.Cells[0].Value.ToString() + For_Display);
                             recovery();
                             return;
                         }
@@ -652,7 +649,7 @@ namespace PELVELIN
                     if (controlWay != ControlWay.D && carType1 == CarType.NA)
                     {
                         string For_Display = userUICulture == "zh-TW" ? "  請選擇使用車種" : " - Please select at least one vehicle type.";
-                        MessageBox.Show("保留/專用車道設定：" + ((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + For_Display);
+                        MessageBox.Show("保留/專用車道設定：" + row.Cells[0].Value.ToString() + For_Display);
                         recovery();
                         return;
                     }
@@ -661,13 +658,13 @@ namespace PELVELIN
                 }
                 foreach (DataGridViewRow row in dgv2.Rows)
                 {
-                    LaneType lanetype = getLaneType(((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString());
-                    double startPoint = ((DataGridViewTextBoxCell)row.Cells[1]).Value != null ? double.Parse(((DataGridViewTextBoxCell)row.Cells[1]).Value.ToString()) : -1;
-                    double endPoint = ((DataGridViewTextBoxCell)row.Cells[2]).Value != null ? double.Parse(((DataGridViewTextBoxCell)row.Cells[2]).Value.ToString()) : -1;
+                    LaneType lanetype = getLaneType(row.Cells[0].Value.ToString());
+                    double startPoint = row.Cells[1].Value != null ? double.Parse(row.Cells[1].Value.ToString()) : -1;
+                    double endPoint = row.Cells[2].Value != null ? double.Parse(row.Cells[2].Value.ToString()) : -1;
 
-                    CarType carType1 = ((DataGridViewComboBoxCell)row.Cells[3]).Value != null ? (CarType)getCarType(((DataGridViewComboBoxCell)row.Cells[3]).Value.ToString()) : 0;
-                    CarType carType2 = ((DataGridViewComboBoxCell)row.Cells[4]).Value != null ? (CarType)getCarType(((DataGridViewComboBoxCell)row.Cells[4]).Value.ToString()) : 0;
-                    CarType carType3 = ((DataGridViewComboBoxCell)row.Cells[5]).Value != null ? (CarType)getCarType(((DataGridViewComboBoxCell)row.Cells[5]).Value.ToString()) : 0;
+                    CarType carType1 = row.Cells[3].Value != null ? getCarType(row.Cells[3].Value.ToString()) : CarType.NA;
+                    CarType carType2 = row.Cells[4].Value != null ? getCarType(row.Cells[4].Value.ToString()) : CarType.NA;
+                    CarType carType3 = row.Cells[5].Value != null ? getCarType(row.Cells[5].Value.ToString()) : CarType.NA;
 
                     // An empty start or end becomes -1. An empty end gives -1, which fails this
                     // check unless the start is also empty, and an equal start and end is rejected
@@ -675,7 +672,7 @@ namespace PELVELIN
                     if (startPoint >= endPoint)
                     {
                         string For_Display = userUICulture == "zh-TW" ? "終點要 > 並且 ≠ 起點" : "End point must be more than 0km.";
-                        MessageBox.Show("車道禁行車設定：" + ((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + For_Display);
+                        MessageBox.Show("車道禁行車設定：" + row.Cells[0].Value.ToString() + For_Display);
                         recovery();
                         return;
                     }
@@ -684,7 +681,7 @@ namespace PELVELIN
                     if (startPoint > AlenLeft || endPoint > AlenLeft)
                     {
                         string For_Display = userUICulture == "zh-TW" ? "起點或終點設定超出節線長度" : "Setting of side bay is out of the link.";
-                        MessageBox.Show("車道禁行車設定：" + ((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + For_Display);
+                        MessageBox.Show("車道禁行車設定：" + row.Cells[0].Value.ToString() + For_Display);
                         recovery();
                         return;
                     }
@@ -693,7 +690,7 @@ namespace PELVELIN
                         if (carType1 == carType2 || carType2 == carType3 || carType3 == carType1)
                         {
                             string For_Display = userUICulture == "zh-TW" ? "  使用車種重複" : " - Same Vehicle type is been selected.";
-                            MessageBox.Show("車道禁行車設定：" + ((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + For_Display);
+                            MessageBox.Show("車道禁行車設定：" + row.Cells[0].Value.ToString() + For_Display);
                             recovery();
                             return;
                         }

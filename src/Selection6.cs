@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
-using DataGridViewNumericUpDownElements;
 
 namespace PELVELIN
 {
@@ -52,12 +51,12 @@ namespace PELVELIN
                     // Rows are added only on first load; otherwise the existing rows are
                     // overwritten by position.
                     if (isInitialization == true) dgv.Rows.Add();
-                    ((DataGridViewTextBoxCell)dgv.Rows[count].Cells[0]).Value = revertlaneType(p.laneType);
+                    dgv.Rows[count].Cells[0].Value = revertlaneType(p.laneType);
 
                     // A value of -1 means the field was never entered, so the cell is left empty.
-                    if (p.separationWidth != -1) ((DataGridViewNumericUpDownCell)dgv.Rows[count].Cells[1]).Value = p.separationWidth;
-                    if (p.startPoint != -1) ((DataGridViewNumericUpDownCell)dgv.Rows[count].Cells[2]).Value = p.startPoint;
-                    if (p.endPoint != -1) ((DataGridViewNumericUpDownCell)dgv.Rows[count].Cells[3]).Value = p.endPoint;
+                    if (p.separationWidth != -1) dgv.Rows[count].Cells[1].Value = p.separationWidth;
+                    if (p.startPoint != -1) dgv.Rows[count].Cells[2].Value = p.startPoint;
+                    if (p.endPoint != -1) dgv.Rows[count].Cells[3].Value = p.endPoint;
 
                     count++;
                 }
@@ -259,12 +258,12 @@ namespace PELVELIN
                 // compared only with the row just above it.
                 foreach (DataGridViewRow row in dgv.Rows)
                 {
-                    LaneType laneType = getLaneType(((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString());
+                    LaneType laneType = getLaneType(row.Cells[0].Value.ToString());
                     // An empty numeric cell becomes -1, the same "not entered" marker that
                     // FillInDataToGridView skips when refilling the grid.
-                    double width = (((DataGridViewTextBoxCell)row.Cells[1]).Value != null) ? double.Parse(((DataGridViewTextBoxCell)row.Cells[1]).Value.ToString()) : -1;
-                    double startPoint = (((DataGridViewTextBoxCell)row.Cells[2]).Value != null) ? double.Parse(((DataGridViewTextBoxCell)row.Cells[2]).Value.ToString()) : -1;
-                    double endPoint = (((DataGridViewTextBoxCell)row.Cells[3]).Value != null) ? double.Parse(((DataGridViewTextBoxCell)row.Cells[3]).Value.ToString()) : -1;
+                    double width = (row.Cells[1].Value != null) ? double.Parse(row.Cells[1].Value.ToString()) : -1;
+                    double startPoint = (row.Cells[2].Value != null) ? double.Parse(row.Cells[2].Value.ToString()) : -1;
+                    double endPoint = (row.Cells[3].Value != null) ? double.Parse(row.Cells[3].Value.ToString()) : -1;
 
                     // A row counts as started once any field is above zero; a started row must
                     // then have all three fields filled.
@@ -273,7 +272,7 @@ namespace PELVELIN
                         if (width == -1 || startPoint == -1 || endPoint == -1)  //當該欄位沒於gridview輸入資料時
                         {
                             string error_msg = "請確認分隔設施、起終點里程是否皆已輸入數值";
-                            MessageBox.Show(((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + error_msg);
+                            MessageBox.Show(row.Cells[0].Value.ToString() + error_msg);
                             recovery();
                             return;
                         }
@@ -283,7 +282,7 @@ namespace PELVELIN
                     if (startPoint > AlenLeft || endPoint > AlenLeft) //超出車道長度
                     {
                         string error_msg = "起點或終點設定超出節線長度";
-                        MessageBox.Show(((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + error_msg);
+                        MessageBox.Show(row.Cells[0].Value.ToString() + error_msg);
                         recovery();
                         return;
                     }
@@ -292,7 +291,7 @@ namespace PELVELIN
                     if (width > 0 && endPoint - startPoint <= 0)  //寬度有填寫但終點未超過起點
                     {
                         string error_msg = "請確認分隔設施、起終點里程是否已輸入數值，終點里程是否大於起點里程";
-                        MessageBox.Show(((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + error_msg);
+                        MessageBox.Show(row.Cells[0].Value.ToString() + error_msg);
                         recovery();
                         return;
                     }
@@ -306,7 +305,7 @@ namespace PELVELIN
                         if (lastEndpoint >= startPoint)
                         {
                             string error_msg = "分隔設施不得重疊設置，請確認起、終點里程";
-                            MessageBox.Show(((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + error_msg);
+                            MessageBox.Show(row.Cells[0].Value.ToString() + error_msg);
                             recovery();
                             return;
                         }
@@ -316,7 +315,7 @@ namespace PELVELIN
                     if((endPoint - startPoint)>0 && (width == 0 || width == -1))
                     {
                         string error_msg = "分隔設施寬度最少須為 0.01 公尺";
-                        MessageBox.Show(((DataGridViewTextBoxCell)row.Cells[0]).Value.ToString() + error_msg);
+                        MessageBox.Show(row.Cells[0].Value.ToString() + error_msg);
                         recovery();
                         return;
                     }
