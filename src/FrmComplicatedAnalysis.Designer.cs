@@ -245,7 +245,7 @@ namespace PELVELIN
             this.btnSelection5Left.Name = "btnSelection5Left";
             this.btnSelection5Left.Size = new System.Drawing.Size(120, 26);
             this.btnSelection5Left.Text = "Flat curves";
-            this.btnSelection5Left.Click += new System.EventHandler(this.selection5_click);
+            this.btnSelection5Left.Click += new System.EventHandler(this.selection5_Click);
             this.btnSelection3Left.Location = new System.Drawing.Point(10, 270);
             this.btnSelection3Left.Name = "btnSelection3Left";
             this.btnSelection3Left.Size = new System.Drawing.Size(120, 26);
@@ -338,7 +338,7 @@ namespace PELVELIN
             this.btnSelection5Right.Name = "btnSelection5Right";
             this.btnSelection5Right.Size = new System.Drawing.Size(120, 26);
             this.btnSelection5Right.Text = "Flat curves";
-            this.btnSelection5Right.Click += new System.EventHandler(this.selection5_click);
+            this.btnSelection5Right.Click += new System.EventHandler(this.selection5_Click);
             this.btnSelection3Right.Location = new System.Drawing.Point(10, 270);
             this.btnSelection3Right.Name = "btnSelection3Right";
             this.btnSelection3Right.Size = new System.Drawing.Size(120, 26);
@@ -352,7 +352,7 @@ namespace PELVELIN
             this.nudAlenRight.ValueChanged += new System.EventHandler(this.nudAlenRight_ValueChanged);
             this.chkMotorcycleRight.CheckedChanged += new System.EventHandler(this.chkMotorcycleRight_CheckedChanged);
 
-            this.nudShlLeft.ValueChanged += new System.EventHandler(this.nudCurvatureRadius_ValueChanged);
+            this.nudShlLeft.ValueChanged += new System.EventHandler(this.nudShlLeft_ValueChanged);
             // panelTraffic
             this.panelTraffic.Controls.Add(this.chart1);
             this.panelTraffic.Controls.Add(this.panelButtons);

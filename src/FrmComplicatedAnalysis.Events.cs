@@ -116,7 +116,7 @@ namespace PELVELIN
 
         #endregion Set Xml Node
 
-        #region Setting Data Revaild
+        #region Setting Data Validation
 
         private void dgvTrafficLeft_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
         {
@@ -338,9 +338,9 @@ namespace PELVELIN
             }
         }
 
-        #endregion Setting Data Revaild
+        #endregion Setting Data Validation
 
-        #region Eevnts
+        #region Events
 
         private void nudAlenLeft_ValueChanged(object sender, EventArgs e)
         {
@@ -512,7 +512,7 @@ namespace PELVELIN
             File.Delete(SysFuns.userAppPath + "\\Data\\PELVELIN\\" + fileName + ".jpg");
         }
 
-        #endregion Eevnts
+        #endregion Events
 
         protected override void Dispose(bool disposing)
         {

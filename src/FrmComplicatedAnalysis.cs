@@ -471,11 +471,11 @@ namespace PELVELIN
         }
 
         #region Buttons
-        #region change curvatureLeftLines
+        #region change shoulder
         /// <summary>
         /// When right turns are off, the right shoulder is kept equal to the left shoulder.
         /// </summary>
-        private void nudCurvatureRadius_ValueChanged(object sender, EventArgs e)
+        private void nudShlLeft_ValueChanged(object sender, EventArgs e)
         {
             if (chkRightTurnOn.Checked == false)
                 nudShlRight.Value = nudShlLeft.Value;
@@ -620,7 +620,7 @@ namespace PELVELIN
                 sl.ShowDialog();
             }
         }
-        private void selection5_click(object sender, EventArgs e)
+        private void selection5_Click(object sender, EventArgs e)
         {
             if (((Button)sender).Name == "btnSelection5Left")
             {

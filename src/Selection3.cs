@@ -7,13 +7,13 @@ namespace PELVELIN
 {
     public partial class Selection3 : Form
     {
-        double AlenLeft;
-        int NfastLeft;
+        double Alen;
+        int Nfast;
         string userUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture.Name;
         private FrmComplicatedAnalysis parent;
         private List<ReservedLane> lanes = new List<ReservedLane>();
         private List<ReservedLane> lanes_temp = new List<ReservedLane>();
-        List<DependentLane> shortLanesLeft = new List<DependentLane>();
+        List<DependentLane> shortLanes = new List<DependentLane>();
         bool motorcycleSelected = false;
         int shortLaneNumbers = 0;
         bool selectedLeft = false;
@@ -24,16 +24,16 @@ namespace PELVELIN
             InitializeComponent();
         }
         //---加入motorcycleSelected----------------
-        public Selection3(FrmComplicatedAnalysis parent, bool motorcycleSelected, int shortLaneNumbers, List<DependentLane> shortLanesLeft,
-            double AlenLeft, int NfastLeft, bool selectedLeft)
+        public Selection3(FrmComplicatedAnalysis parent, bool motorcycleSelected, int shortLaneNumbers, List<DependentLane> shortLanes,
+            double Alen, int Nfast, bool selectedLeft)
         {
             // This constructor builds a fresh grid from the link geometry through SetupGridView.
             // It does not restore earlier lane or prohibition settings.
             this.motorcycleSelected = motorcycleSelected;
             this.shortLaneNumbers = shortLaneNumbers;
-            this.shortLanesLeft = shortLanesLeft;
-            this.AlenLeft = AlenLeft;
-            this.NfastLeft = NfastLeft;
+            this.shortLanes = shortLanes;
+            this.Alen = Alen;
+            this.Nfast = Nfast;
             this.selectedLeft = selectedLeft;
             this.parent = parent;
 
@@ -127,14 +127,14 @@ namespace PELVELIN
             SetupGridView();
         }
 
-        public Selection3(FrmComplicatedAnalysis parent, bool motorcycleSelected, int shortLaneNumbers, List<DependentLane> shortLanesLeft,
-            double AlenLeft, int NfastLeft, bool selectedLeft, List<ReservedLane> lanes, List<ProhibitedVehicles> prohibitedvehicles)
+        public Selection3(FrmComplicatedAnalysis parent, bool motorcycleSelected, int shortLaneNumbers, List<DependentLane> shortLanes,
+            double Alen, int Nfast, bool selectedLeft, List<ReservedLane> lanes, List<ProhibitedVehicles> prohibitedvehicles)
         {
             this.motorcycleSelected = motorcycleSelected;
             this.shortLaneNumbers = shortLaneNumbers;
-            this.shortLanesLeft = shortLanesLeft;
-            this.AlenLeft = AlenLeft;
-            this.NfastLeft = NfastLeft;
+            this.shortLanes = shortLanes;
+            this.Alen = Alen;
+            this.Nfast = Nfast;
             this.selectedLeft = selectedLeft;
             this.parent = parent;
             // This keeps the caller's list object, not a copy. btnConfirm_Click clears and refills
@@ -486,24 +486,24 @@ namespace PELVELIN
             // Rows are laid out in a fixed order. With motorcycles selected, the motor lane is row
             // 0 and the fast lanes follow from row 1, and no side bays are added. Without
             // motorcycles, the fast lanes come first and the side bays follow at offset count. For
-            // example, with NfastLeft 2 and 1 short lane, rows 0 and 1 are lanes and row 2 is Side
+            // example, with Nfast 2 and 1 short lane, rows 0 and 1 are lanes and row 2 is Side
             // Bay 1.
             if (!motorcycleSelected)
             {
                 int count = 0;
-                if (NfastLeft > 0)
+                if (Nfast > 0)
                 {
-                    for (int i = 0; i < NfastLeft; i++)
+                    for (int i = 0; i < Nfast; i++)
                     {
                         dgv1.Rows.Add();
                         dgv1.Rows[i].Cells[0].Value = userUICulture == "zh-TW" ? "車道" + (i + 1).ToString() : "Lane " + (i + 1).ToString();
                         dgv1.Rows[i].Cells[1].Value = 0;
-                        dgv1.Rows[i].Cells[2].Value = AlenLeft;
+                        dgv1.Rows[i].Cells[2].Value = Alen;
 
                         dgv2.Rows.Add();
                         dgv2.Rows[i].Cells[0].Value = userUICulture == "zh-TW" ? "車道" + (i + 1).ToString() : "Lane " + (i + 1).ToString();
                         dgv2.Rows[i].Cells[1].Value = 0;
-                        dgv2.Rows[i].Cells[2].Value = AlenLeft;
+                        dgv2.Rows[i].Cells[2].Value = Alen;
                         count++;
                     }
                 }
@@ -515,16 +515,16 @@ namespace PELVELIN
                         dgv1.Rows[count + j].Cells[0].Value = userUICulture == "zh-TW" ? "短車道" + (j + 1).ToString() : "Side Bay " + (j + 1).ToString();
                         // Side-bay extents come from the link setup and are locked here, so only
                         // their control way and vehicle types can change in dgv1. The dgv2 row for
-                        // the same bay still spans the full link, 0 to AlenLeft.
-                        dgv1.Rows[count + j].Cells[1].Value = shortLanesLeft[j].startPoint;
-                        dgv1.Rows[count + j].Cells[2].Value = shortLanesLeft[j].endPoint;
+                        // the same bay still spans the full link, 0 to Alen.
+                        dgv1.Rows[count + j].Cells[1].Value = shortLanes[j].startPoint;
+                        dgv1.Rows[count + j].Cells[2].Value = shortLanes[j].endPoint;
                         dgv1.Rows[count + j].Cells[1].ReadOnly = true;
                         dgv1.Rows[count + j].Cells[2].ReadOnly = true;
 
                         dgv2.Rows.Add();
                         dgv2.Rows[count + j].Cells[0].Value = userUICulture == "zh-TW" ? "短車道" + (j + 1).ToString() : "Side Bay " + (j + 1).ToString();
                         dgv2.Rows[count + j].Cells[1].Value = 0;
-                        dgv2.Rows[count + j].Cells[2].Value = AlenLeft;
+                        dgv2.Rows[count + j].Cells[2].Value = Alen;
                     }
                 }
             }
@@ -533,29 +533,29 @@ namespace PELVELIN
                 dgv1.Rows.Add();
                 dgv1.Rows[0].Cells[0].Value = userUICulture == "zh-TW" ? "機慢車道" : "Motor Lane";
                 dgv1.Rows[0].Cells[1].Value = 0;
-                dgv1.Rows[0].Cells[2].Value = AlenLeft;
-                if (NfastLeft > 0)
+                dgv1.Rows[0].Cells[2].Value = Alen;
+                if (Nfast > 0)
                 {
-                    for (int i = 0; i < NfastLeft; i++)
+                    for (int i = 0; i < Nfast; i++)
                     {
                         dgv1.Rows.Add();
                         dgv1.Rows[i + 1].Cells[0].Value = userUICulture == "zh-TW" ? "車道" + (i + 1).ToString() : "Lane " + (i + 1).ToString();
                         dgv1.Rows[i + 1].Cells[1].Value = 0;
-                        dgv1.Rows[i + 1].Cells[2].Value = AlenLeft;
+                        dgv1.Rows[i + 1].Cells[2].Value = Alen;
                     }
                 }
                 dgv2.Rows.Add();
                 dgv2.Rows[0].Cells[0].Value = userUICulture == "zh-TW" ? "機慢車道" : "Motor Lane";
                 dgv2.Rows[0].Cells[1].Value = 0;
-                dgv2.Rows[0].Cells[2].Value = AlenLeft;
-                if (NfastLeft > 0)
+                dgv2.Rows[0].Cells[2].Value = Alen;
+                if (Nfast > 0)
                 {
-                    for (int i = 0; i < NfastLeft; i++)
+                    for (int i = 0; i < Nfast; i++)
                     {
                         dgv2.Rows.Add();
                         dgv2.Rows[i + 1].Cells[0].Value = userUICulture == "zh-TW" ? "車道" + (i + 1).ToString() : "Lane " + (i + 1).ToString();
                         dgv2.Rows[i + 1].Cells[1].Value = 0;
-                        dgv2.Rows[i + 1].Cells[2].Value = AlenLeft;
+                        dgv2.Rows[i + 1].Cells[2].Value = Alen;
                     }
                 }
             }
@@ -676,9 +676,9 @@ namespace PELVELIN
                         recovery();
                         return;
                     }
-                    // AlenLeft is the link length passed in by the parent. Both points must fall
+                    // Alen is the link length passed in by the parent. Both points must fall
                     // within it.
-                    if (startPoint > AlenLeft || endPoint > AlenLeft)
+                    if (startPoint > Alen || endPoint > Alen)
                     {
                         string For_Display = userUICulture == "zh-TW" ? "起點或終點設定超出節線長度" : "Setting of side bay is out of the link.";
                         MessageBox.Show("車道禁行車設定：" + row.Cells[0].Value.ToString() + For_Display);

@@ -14,10 +14,10 @@ namespace PELVELIN
 
         private List<ReservedLane> lanes = new List<ReservedLane>();
         private List<ReservedLane> lanes_temp = new List<ReservedLane>();
-        double AlenLeft;
-        int NfastLeft;
+        double Alen;
+        int Nfast;
 
-        private List<DependentLane> shortLanesLeft = new List<DependentLane>();
+        private List<DependentLane> shortLanes = new List<DependentLane>();
 
         private bool motorcycleSelected = false;
 
@@ -146,18 +146,18 @@ namespace PELVELIN
             {
                 int count = 0;
                 int count2 = 0;
-                if (NfastLeft > 0)
+                if (Nfast > 0)
                 {
                     // Each lane gets three rows, one for each possible barrier. Because count
                     // grows by 2 for each lane, the row index i + j + count equals 3*i + j: lane 2
                     // (i = 1) fills rows 3 to 5.
-                    for (int i = 0; i < NfastLeft; i++)
+                    for (int i = 0; i < Nfast; i++)
                     {
                         for (int j = 0; j < 3; j++)
                         {
                             dgv.Rows.Add();
                             dgv.Rows[i + j + count].Cells[0].Value = userUICulture == "zh-TW" ? "車道" + (i + 1).ToString() : "Lane " + (i + 1).ToString();
-                            // count2 ends at 3 * NfastLeft, the first row index available for side
+                            // count2 ends at 3 * Nfast, the first row index available for side
                             // bays.
                             count2 = count2 + 1;
                         }
@@ -192,9 +192,9 @@ namespace PELVELIN
                 }
 
                 int count = 3;
-                if (NfastLeft > 0)
+                if (Nfast > 0)
                 {
-                    for (int i = 0; i < NfastLeft; i++)
+                    for (int i = 0; i < Nfast; i++)
                     {
                         for (int j = 0; j < 3; j++)
                         {
@@ -213,26 +213,26 @@ namespace PELVELIN
         {
             InitializeComponent();
         }
-        public Selection6(FrmComplicatedAnalysis parent, bool motorcycleSelected, int shortLaneNumbers, List<DependentLane> shortLanesLeft, double AlenLeft, int NfastLeft, bool selectedLeft)
+        public Selection6(FrmComplicatedAnalysis parent, bool motorcycleSelected, int shortLaneNumbers, List<DependentLane> shortLanes, double Alen, int Nfast, bool selectedLeft)
         {
             this.motorcycleSelected = motorcycleSelected;
             this.shortLaneNumbers = shortLaneNumbers;
-            this.shortLanesLeft = shortLanesLeft;
-            this.AlenLeft = AlenLeft;
-            this.NfastLeft = NfastLeft;
+            this.shortLanes = shortLanes;
+            this.Alen = Alen;
+            this.Nfast = Nfast;
             this.selectedLeft = selectedLeft;
             this.parent = parent;
             InitializeComponent();
             // Must come after InitializeComponent, which creates dgv.
             SetupGridView();
         }
-        public Selection6(FrmComplicatedAnalysis parent, bool motorcycleSelected, int shortLaneNumbers, List<DependentLane> shortLanesLeft, double AlenLeft, int NfastLeft, bool selectedLeft, List<ProhibitChange> prohibitchanges)
+        public Selection6(FrmComplicatedAnalysis parent, bool motorcycleSelected, int shortLaneNumbers, List<DependentLane> shortLanes, double Alen, int Nfast, bool selectedLeft, List<ProhibitChange> prohibitchanges)
         {
             this.motorcycleSelected = motorcycleSelected;
             this.shortLaneNumbers = shortLaneNumbers;
-            this.shortLanesLeft = shortLanesLeft;
-            this.AlenLeft = AlenLeft;
-            this.NfastLeft = NfastLeft;
+            this.shortLanes = shortLanes;
+            this.Alen = Alen;
+            this.Nfast = Nfast;
             this.selectedLeft = selectedLeft;
             this.parent = parent;
             this.prohibitchanges = prohibitchanges;
@@ -277,9 +277,9 @@ namespace PELVELIN
                             return;
                         }
                     }
-                    // Start and end must lie within AlenLeft, the length of this road side; a
+                    // Start and end must lie within Alen, the length of this road side; a
                     // blank field (-1) never fails this check.
-                    if (startPoint > AlenLeft || endPoint > AlenLeft) //超出車道長度
+                    if (startPoint > Alen || endPoint > Alen) //超出車道長度
                     {
                         string error_msg = "起點或終點設定超出節線長度";
                         MessageBox.Show(row.Cells[0].Value.ToString() + error_msg);

@@ -169,7 +169,7 @@ namespace PELVELIN.Tests
             Ui.WithAnalysis((main, frm) =>
             {
                 Ui.Get<NumericUpDown>(frm, "nudAlenLeft").Value = 2M;
-                Assert.Empty(Open(frm, "selection5_click", "btnSelection5Left", d => Grid(d).Rows.Add("Inside", 0.2, 0.5, 300, 2)));
+                Assert.Empty(Open(frm, "selection5_Click", "btnSelection5Left", d => Grid(d).Rows.Add("Inside", 0.2, 0.5, 300, 2)));
                 FlatCurve left = Assert.Single(frm.flatCurveLeft), right = Assert.Single(frm.flatCurveRight);
                 Assert.Equal(new object[] { DependentLanePosition.Inside, 0.2, 0.5, 300.0 },
                     new object[] { left.dependentLanePosition, left.start, left.end, left.curvatureRadius });
@@ -184,7 +184,7 @@ namespace PELVELIN.Tests
             Ui.WithAnalysis((main, frm) =>
             {
                 List<FlatCurve> left = frm.flatCurveLeft, right = frm.flatCurveRight;
-                var messages = Open(frm, "selection5_click", "btnSelection5Left", d => Grid(d).Rows.Add("Inside", 0.2, 0.5, 0, 2));
+                var messages = Open(frm, "selection5_Click", "btnSelection5Left", d => Grid(d).Rows.Add("Inside", 0.2, 0.5, 0, 2));
                 Assert.Contains("the curvature radius must be above 0", Assert.Single(messages));
                 Assert.Same(left, frm.flatCurveLeft);
                 Assert.Same(right, frm.flatCurveRight);
